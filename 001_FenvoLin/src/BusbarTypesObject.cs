@@ -1,0 +1,9 @@
+namespace FenvoLin
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    class BusbarTypesObject
+    {
+    }
+}

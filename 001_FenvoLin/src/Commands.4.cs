@@ -1,0 +1,335 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.AutoCAD.Runtime;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.ApplicationServices;
+using Autodesk.AutoCAD.EditorInput;
+using Autodesk.AutoCAD.Geometry;
+using Autodesk.AutoCAD.Colors;
+using Application = Autodesk.AutoCAD.ApplicationServices.Application;
+
+namespace FenvoLin
+{
+    public partial class Commands
+    {
+
+        /// <summary>
+        /// The USERI1 system variable picks the variant: 1 selects the z-min drawing and any other
+        /// value selects z-max.
+        /// </summary>
+        [CommandMethod("Draw_busbaar_maccablin_in", CommandFlags.UsePickSet)]
+        public void Draw_busbaar_maccablin_in()
+        {
+            double option = Convert.ToDouble(Autodesk.AutoCAD.ApplicationServices.Application.GetSystemVariable("USERI1"));
+
+            if (option == 1)
+            {
+                Draw_busbaar_maccablin_in_to_z_min();
+            }
+            else
+            {
+                Draw_busbaar_maccablin_in_to_z_max();
+            }
+        }
+        /// <summary>
+        /// Draws the inner Maccablin line for each selected busbar and its partner at the height
+        /// stored in the layout data.
+        /// </summary>
+        private void Draw_busbaar_maccablin_in_to_z_max()
+        {
+            Document doc = Application.DocumentManager.MdiActiveDocument;
+            Editor ed = doc.Editor;
+            modelTreeViewForm = new ModelTreeViewForm();
+            modelTreeViewForm.Refresh();
+
+            ArxManager arx = ArxManager.GetInstance();
+            Database revDb = doc.Database;
+            ProjectGlobalData globalDataRevTemp = new ProjectGlobalData();
+            bool isRevision = false;
+            // isRevision is set only when the cached document or database differs from the active
+            // one and the window title contains "REV".
+            if (arx._ThisDocument != doc)
+            {
+                arx._ThisDocument = doc;
+                if (arx._ThisDocument.Window.Text.ToUpper().Contains("REV"))
+                    isRevision = true;
+            }
+            arx._ThisEditor = doc.Editor;
+            if (arx._ThisDatabase != doc.Database)
+            {
+                arx._ThisDatabase = doc.Database;
+                if (arx._ThisDocument.Window.Text.ToUpper().Contains("REV"))
+                    isRevision = true;
+            }
+
+            PromptSelectionResult result = null;
+            // Only entities whose DXF type name equals the busbar structure type can be selected.
+            TypedValue[] acTypValAr = new TypedValue[1];
+            acTypValAr.SetValue(new TypedValue((int)DxfCode.Start, BusbarBuilder.BusbarStructureObjectTypeName), 0);
+            SelectionFilter acSelFtr = new SelectionFilter(acTypValAr);
+            result = ed.GetSelection(acSelFtr);
+            if (result.Status != PromptStatus.OK)
+                return;
+
+            // Busbar settings must already be stored in the drawing.
+            if (!ProjectGlobalData.ExistsBusbarShemaDataInDwg())
+            {
+                MessageBox.Show("Önce bara ayarlarını ana şemadan yükleyin");
+                return;
+            }
+            ProjectGlobalData globalData = ProjectGlobalData.GetBusbarShemaDataInDwg();
+
+
+            if (isRevision)
+            {
+                // The file name is read before closing, because the database is no longer usable
+                // after CLOSE.
+                string drawingPath = revDb.Filename;
+                // CLOSE is queued with "Y" to discard changes, then the file is opened again.
+                ArxManager.GetInstance().ExecuteCommand("_.CLOSE\nY");
+                Document oriDoc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.Open(drawingPath);
+                // The singleton's cached objects are moved to the reopened drawing before the
+                // layer and layout helpers use them.
+                ArxManager.GetInstance()._ThisDocument = oriDoc;
+                ArxManager.GetInstance()._ThisDatabase = oriDoc.Database;
+                ArxManager.GetInstance()._ThisEditor = oriDoc.Editor;
+                Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument = oriDoc;
+
+                // These settings are kept for RevisionUpdateData at the end.
+                globalDataRevTemp = ProjectGlobalData.GetBusbarShemaDataInDwg();
+
+                if (!ProjectGlobalData.ExistsBusbarShemaDataInDwg())
+                {
+                    MessageBox.Show("Önce bara ayarlarını ana şemadan yükleyin");
+                    return;
+                }
+                globalData = ProjectGlobalData.GetBusbarShemaDataInDwg();
+
+                doc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
+                ed = doc.Editor;
+
+                arx = ArxManager.GetInstance();
+                if (arx._ThisDocument != doc)
+                    arx._ThisDocument = doc;
+
+                arx._ThisEditor = doc.Editor;
+                if (arx._ThisDatabase != doc.Database)
+                    arx._ThisDatabase = doc.Database;
+
+            }else
+            {
+                return;
+            }
+
+            // The layer picked in the form becomes current, so the lines drawn below go onto it.
+            string chooseLayer = ArxManager.GetInstance().GetLayerNameFromForm(ArxManager.GetInstance()._ThisDatabase);
+            ArxManager.GetInstance().SetCurrentLayer(chooseLayer);
+
+            // The busbar order comes from the settings in the reopened drawing.
+            ProjectGlobalData projectGlobalData = ProjectGlobalData.GetBusbarShemaDataInDwg();
+
+            using (Transaction tr = doc.Database.TransactionManager.StartTransaction())
+            {
+                modelTreeViewForm = new ModelTreeViewForm();
+                modelTreeViewForm.Refresh();
+                foreach (ObjectId id in result.Value.GetObjectIds())
+                {
+                    BusbarStructure busbarFrom = new BusbarStructure(id);
+                    BusbarStructure busbarTo = new BusbarStructure(busbarFrom.BusbarStructureData.swithBoxFrom, busbarFrom.BusbarStructureData.swithBoxTo);
+
+                    // The pair is swapped so busbarFrom always has the lower order and the line
+                    // runs the same way whichever busbar was picked.
+                    if (projectGlobalData.GetOrderOfBusbar(busbarFrom) > projectGlobalData.GetOrderOfBusbar(busbarTo))
+                    {
+                        BusbarStructure temp = busbarFrom;
+                        busbarFrom = busbarTo;
+                        busbarTo = temp;
+                    }
+
+                    if (busbarTo.BusbarStructureData.swithBoxFrom == busbarFrom.BusbarStructureData.swithBoxTo)
+                    {
+                        continue;
+                    }
+                    // Both ends are marked MinSchema and InSchemaMinLine before drawing, since the
+                    // builder reads these types.
+                    busbarFrom.BusbarStructureData.shemaType= BusShemaType.MinSchema;
+                    busbarFrom.BusbarStructureData.maccablinType = MaccablinType.InSchemaMinLine;
+                    busbarTo.BusbarStructureData.shemaType = BusShemaType.MinSchema;
+                    busbarTo.BusbarStructureData.maccablinType = MaccablinType.InSchemaMinLine;
+
+                    // The height is read once per busbar and the Value is read directly, so a
+                    // missing property throws.
+                    double z = ArxManager.GetInstance().GetPropertyValueFromLayoutData(BusbarBuilder.busbarGerisiMinMaccablinPropName).Value;
+                    BusbarBuilder.CreateInMaccablin(busbarFrom, busbarTo, z);
+                }
+                tr.Commit();
+            }
+
+            // The settings are written back after the commit.
+            ProjectGlobalData.SetBusbarShemaDataInDwg(globalData);
+
+            if (isRevision)
+            {
+                // Restores the settings read from the reopened drawing and points the singleton
+                // back at the revision database.
+                ProjectGlobalData.RevisionUpdateData(globalDataRevTemp);
+
+                arx._ThisDatabase = revDb;
+                arx._ThisDocument = Application.DocumentManager.MdiActiveDocument;
+            }else
+            {
+                return;
+            }
+
+            // Added on every run that gets this far, so repeated runs add the handler again.
+            Application.DocumentManager.DocumentActivated += Application_DocumentActivated;
+        }
+        /// <summary>
+        /// The same steps as the z-max variant, but the form is created only inside the
+        /// transaction.
+        /// </summary>
+        private void Draw_busbaar_maccablin_in_to_z_min()
+        {
+            Document doc = Application.DocumentManager.MdiActiveDocument;
+            Editor ed = doc.Editor;
+
+            ArxManager arx = ArxManager.GetInstance();
+            Database revDb = doc.Database;
+            ProjectGlobalData globalDataRevTemp = new ProjectGlobalData();
+            bool isRevision = false;
+            // isRevision is set only when the cached document or database differs from the active
+            // one and the window title contains "REV".
+            if (arx._ThisDocument != doc)
+            {
+                arx._ThisDocument = doc;
+                if (arx._ThisDocument.Window.Text.ToUpper().Contains("REV"))
+                    isRevision = true;
+            }
+            arx._ThisEditor = doc.Editor;
+            if (arx._ThisDatabase != doc.Database)
+            {
+                arx._ThisDatabase = doc.Database;
+                if (arx._ThisDocument.Window.Text.ToUpper().Contains("REV"))
+                    isRevision = true;
+            }
+
+            PromptSelectionResult result = null;
+            // Only entities whose DXF type name equals the busbar structure type can be selected.
+            TypedValue[] acTypValAr = new TypedValue[1];
+            acTypValAr.SetValue(new TypedValue((int)DxfCode.Start, BusbarBuilder.BusbarStructureObjectTypeName), 0);
+            SelectionFilter acSelFtr = new SelectionFilter(acTypValAr);
+            result = ed.GetSelection(acSelFtr);
+            if (result.Status != PromptStatus.OK)
+                return;
+
+            // Busbar settings must already be stored in the drawing.
+            if (!ProjectGlobalData.ExistsBusbarShemaDataInDwg())
+            {
+                MessageBox.Show("Önce bara ayarlarını ana şemadan yükleyin");
+                return;
+            }
+            ProjectGlobalData globalData = ProjectGlobalData.GetBusbarShemaDataInDwg();
+
+
+            if (isRevision)
+            {
+                // The file name is read before closing, because the database is no longer usable
+                // after CLOSE.
+                string drawingPath = revDb.Filename;
+                // CLOSE is queued with "Y" to discard changes, then the file is opened again.
+                ArxManager.GetInstance().ExecuteCommand("_.CLOSE\nY");
+                Document oriDoc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.Open(drawingPath);
+                // The singleton's cached objects are moved to the reopened drawing.
+                ArxManager.GetInstance()._ThisDocument = oriDoc;
+                ArxManager.GetInstance()._ThisDatabase = oriDoc.Database;
+                ArxManager.GetInstance()._ThisEditor = oriDoc.Editor;
+                Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument = oriDoc;
+
+                // These settings are kept for RevisionUpdateData at the end.
+                globalDataRevTemp = ProjectGlobalData.GetBusbarShemaDataInDwg();
+
+                if (!ProjectGlobalData.ExistsBusbarShemaDataInDwg())
+                {
+                    MessageBox.Show("Önce bara ayarlarını ana şemadan yükleyin");
+                    return;
+                }
+                globalData = ProjectGlobalData.GetBusbarShemaDataInDwg();
+
+                doc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
+                ed = doc.Editor;
+
+                arx = ArxManager.GetInstance();
+                if (arx._ThisDocument != doc)
+                    arx._ThisDocument = doc;
+
+                arx._ThisEditor = doc.Editor;
+                if (arx._ThisDatabase != doc.Database)
+                    arx._ThisDatabase = doc.Database;
+
+            }else
+            {
+                return;
+            }
+
+            // The layer picked in the form becomes current for the lines drawn below.
+            string chooseLayer = ArxManager.GetInstance().GetLayerNameFromForm(ArxManager.GetInstance()._ThisDatabase);
+            ArxManager.GetInstance().SetCurrentLayer(chooseLayer);
+
+            ProjectGlobalData projectGlobalData = ProjectGlobalData.GetBusbarShemaDataInDwg();
+
+            using (Transaction tr = doc.Database.TransactionManager.StartTransaction())
+            {
+                modelTreeViewForm = new ModelTreeViewForm();
+                modelTreeViewForm.Refresh();
+                foreach (ObjectId id in result.Value.GetObjectIds())
+                {
+                    BusbarStructure busbarFrom = new BusbarStructure(id);
+                    BusbarStructure busbarTo = new BusbarStructure(busbarFrom.BusbarStructureData.swithBoxFrom, busbarFrom.BusbarStructureData.swithBoxTo);
+
+                    // The pair is swapped so busbarFrom always has the lower order.
+                    if (projectGlobalData.GetOrderOfBusbar(busbarFrom) > projectGlobalData.GetOrderOfBusbar(busbarTo))
+                    {
+                        BusbarStructure temp = busbarFrom;
+                        busbarFrom = busbarTo;
+                        busbarTo = temp;
+                    }
+
+                    if (busbarTo.BusbarStructureData.swithBoxFrom == busbarFrom.BusbarStructureData.swithBoxTo)
+                    {
+                        continue;
+                    }
+                    // Both ends are marked MinSchema and InSchemaMinLine, which the builder reads.
+                    busbarFrom.BusbarStructureData.shemaType = BusShemaType.MinSchema;
+                    busbarFrom.BusbarStructureData.maccablinType = MaccablinType.InSchemaMinLine;
+                    busbarTo.BusbarStructureData.shemaType = BusShemaType.MinSchema;
+                    busbarTo.BusbarStructureData.maccablinType = MaccablinType.InSchemaMinLine;
+
+                    // The height comes from the layout data; a missing property throws.
+                    double z = ArxManager.GetInstance().GetPropertyValueFromLayoutData(BusbarBuilder.busbarGerisiMinMaccablinPropName).Value;
+                    BusbarBuilder.CreateInMaccablin(busbarFrom, busbarTo, z);
+                }
+                tr.Commit();
+            }
+
+            // The settings are written back after the commit.
+            ProjectGlobalData.SetBusbarShemaDataInDwg(globalData);
+
+            if (isRevision)
+            {
+                // Restores the settings read from the reopened drawing and points the singleton
+                // back at the revision database.
+                ProjectGlobalData.RevisionUpdateData(globalDataRevTemp);
+
+                arx._ThisDatabase = revDb;
+                arx._ThisDocument = Application.DocumentManager.MdiActiveDocument;
+            }else
+            {
+                return;
+            }
+
+            // Added on every run that gets this far, so repeated runs add the handler again.
+            Application.DocumentManager.DocumentActivated += Application_DocumentActivated;
+        }
+    }
+}

@@ -1,0 +1,71 @@
+namespace FenvoLin.Core
+{
+    using Microsoft.Win32;
+    using System;
+
+    /// <summary>
+    /// Reads and writes string settings under one fixed key of HKEY_LOCAL_MACHINE.
+    /// </summary>
+    public class RegistryManager
+    {
+        const string regKey = @"SOFTWARE\FenvoLin\Settings";
+
+        public static string Read(String key)
+        {
+            // LocalMachine is used despite the variable name, so values are shared by all users of
+            // the machine.
+            var cuUser = Registry.LocalMachine;
+            var mainUserKey = cuUser.OpenSubKey(regKey);
+            if (mainUserKey != null)
+            {
+                try
+                {
+                    // A value that is missing returns null; a value stored with a non-string type
+                    // makes the cast throw and also ends in null.
+                    return (string)mainUserKey.GetValue(key);
+                }
+                catch { }
+            }
+            return null;
+        }
+
+        public static void Write(String key, String data)
+        {
+            try
+            {
+                if (key != null)
+                {
+                    var cuUser = Registry.LocalMachine;
+                    // CreateSubKey opens the key or creates it, so the first write also makes the
+                    // settings key.
+                    var mainUserKey = cuUser.CreateSubKey(regKey);
+                    mainUserKey.SetValue(key, data);
+                }
+            }
+            catch { }
+        }
+
+        /// <summary>
+        /// Returns false when the value does not exist or cannot be removed, since DeleteValue
+        /// throws in both cases.
+        /// </summary>
+        public static bool DeleteKey(string key)
+        {
+            try
+            {
+                var cuUser = Registry.LocalMachine;
+                var mainUserKey = cuUser.CreateSubKey(regKey);
+                if (mainUserKey == null)
+                {
+                    return true;
+                }
+                mainUserKey.DeleteValue(key);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+    }
+}
