@@ -8,7 +8,6 @@ using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.Runtime;
 using System.IO;
 using Autodesk.AutoCAD.Internal;
-using Microsoft.VisualBasic;
 using Autodesk.AutoCAD.ApplicationServices;
 
 namespace FenvoLin
@@ -1168,6 +1167,74 @@ namespace FenvoLin
                         mt.TransformBy(mat);
                         trans.Commit();
                     }
+                }
+            }
+        }
+
+        //########## BUSBAR SCHEMA METHODS ##########
+        /// <summary>
+        /// Reads a named height from the layout data of the drawing: the Xrecord
+        /// BUSBARSCHEMA_LAYOUTDATA of the named objects dictionary, holding pairs of (1 name, 40 value).
+        /// Null when the record or the name is missing.
+        /// </summary>
+        public double? GetPropertyValueFromLayoutData(string name)
+        {
+            using (Transaction tr = _ThisDatabase.TransactionManager.StartTransaction())
+            {
+                DBDictionary nod = (DBDictionary)tr.GetObject(_ThisDatabase.NamedObjectsDictionaryId, OpenMode.ForRead);
+                if (!nod.Contains("BUSBARSCHEMA_LAYOUTDATA"))
+                    return null;
+                Xrecord xrec = (Xrecord)tr.GetObject(nod.GetAt("BUSBARSCHEMA_LAYOUTDATA"), OpenMode.ForRead);
+                TypedValue[] values = xrec.Data.AsArray();
+                for (int i = 0; i + 1 < values.Length; i++)
+                {
+                    if (values[i].TypeCode == 1 && (string)values[i].Value == name && values[i + 1].TypeCode == 40)
+                        return Convert.ToDouble(values[i + 1].Value);
+                }
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Lists the layers of the database in a dialog and returns the chosen name; the current
+        /// layer's name when the dialog is cancelled.
+        /// </summary>
+        public string GetLayerNameFromForm(Database db)
+        {
+            List<string> names = new List<string>();
+            string current;
+            using (Transaction tr = db.TransactionManager.StartTransaction())
+            {
+                LayerTable layT = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
+                foreach (ObjectId id in layT)
+                    names.Add(((LayerTableRecord)tr.GetObject(id, OpenMode.ForRead)).Name);
+                current = ((LayerTableRecord)tr.GetObject(db.Clayer, OpenMode.ForRead)).Name;
+                tr.Commit();
+            }
+            using (LayerSelectForm form = new LayerSelectForm(names, current))
+            {
+                if (form.ShowDialog() == System.Windows.Forms.DialogResult.OK && form.LayerName != null)
+                    return form.LayerName;
+            }
+            return current;
+        }
+
+        /// <summary>
+        /// Makes the named layer current; a name the drawing does not have is ignored.
+        /// </summary>
+        public void SetCurrentLayer(string name)
+        {
+            using (_ThisDocument.LockDocument())
+            {
+                using (Transaction tr = _ThisDatabase.TransactionManager.StartTransaction())
+                {
+                    LayerTable layT = (LayerTable)tr.GetObject(_ThisDatabase.LayerTableId, OpenMode.ForRead);
+                    if (layT.Has(name))
+                    {
+                        _ThisDatabase.Clayer = layT[name];
+                        _ThisLayer = name;
+                    }
+                    tr.Commit();
                 }
             }
         }

@@ -123,7 +123,7 @@ namespace FenvoLin
                     BusbarStructure busbarFrom = new BusbarStructure(id);
                     BusbarStructure busbarTo = new BusbarStructure(busbarFrom.BusbarStructureData.swithBoxFrom, busbarFrom.BusbarStructureData.swithBoxTo);
 
-                    if (connection.BusbarTo.BusbarStructureData.swithBoxFrom == connection.BusbarFrom.BusbarStructureData.swithBoxTo)
+                    if (busbarTo.BusbarStructureData.swithBoxFrom == busbarFrom.BusbarStructureData.swithBoxTo)
                     {
                         continue;
                     }

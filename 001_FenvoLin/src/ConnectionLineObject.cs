@@ -31,6 +31,11 @@ namespace FenvoLin
 
         public void CreateDrawing()
         {
+            // An open 3D polyline from FromPoint to ToPoint, added to model space.
+            Point3dCollection points = new Point3dCollection();
+            points.Add(FromPoint);
+            points.Add(ToPoint);
+            Drawing = ArxManager.GetInstance().DrawPolyline(points);
         }
     }
 }

@@ -1,5 +1,3 @@
-using FenvoLin.Enumerations;
-using FenvoLin.Models; 
 using Microsoft.Office.Interop.Excel;
 using System;
 using System.Collections.Generic;
