@@ -2,6 +2,7 @@ namespace FenvoLin
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using System.Windows.Forms;
 
     /// <summary>
@@ -47,6 +48,28 @@ namespace FenvoLin
         public void BindValues()
         {
             OnControlChange?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Sets ReturnProduct to the first product with a variation for Stream and refills
+        /// ReturnExtendedProperties with that variation's STOCKCODE, ORDERCODE and WEIGHT. Returns the
+        /// variation, or null (the list left empty) when there is none.
+        /// </summary>
+        protected ProductVariation BindVariation()
+        {
+            ReturnExtendedProperties.Clear();
+            ReturnProduct = Products.FirstOrDefault(c => c.Variations.Any(d => d.Stream.Equals(this.Stream)));
+            if (ReturnProduct == null)
+                return null;
+
+            ProductVariation variation = ReturnProduct.Variations.FirstOrDefault(c => c.Stream.Equals(this.Stream));
+            if (variation != null)
+            {
+                ReturnExtendedProperties.Add(new NamedProperty("STOCKCODE", variation.StockCode));
+                ReturnExtendedProperties.Add(new NamedProperty("ORDERCODE", variation.OrderCode));
+                ReturnExtendedProperties.Add(new NamedProperty("WEIGHT", variation.Weight));
+            }
+            return variation;
         }
     }
 }

@@ -10,7 +10,13 @@ namespace FenvoLin
     /// </summary>
     public class LayerSelectForm : Form
     {
-        public string LayerName { get; private set; }
+        /// <summary>
+        /// The selected layer's name; null when none is selected.
+        /// </summary>
+        public string LayerName
+        {
+            get { return lstLayers.SelectedItem as string; }
+        }
 
         public LayerSelectForm(List<string> layerNames, string currentLayer)
         {
@@ -20,20 +26,9 @@ namespace FenvoLin
             lstLayers.SelectedItem = currentLayer;
         }
 
-        private void btnOK_Click(object sender, EventArgs e)
-        {
-            LayerName = lstLayers.SelectedItem as string;
-            this.DialogResult = DialogResult.OK;
-        }
-
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            this.DialogResult = DialogResult.Cancel;
-        }
-
         private void lstLayers_DoubleClick(object sender, EventArgs e)
         {
-            btnOK_Click(sender, e);
+            this.DialogResult = DialogResult.OK;
         }
 
         private System.ComponentModel.IContainer components = null;
@@ -71,7 +66,7 @@ namespace FenvoLin
             this.btnOK.Size = new System.Drawing.Size(75, 23);
             this.btnOK.TabIndex = 1;
             this.btnOK.Text = "OK";
-            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             // 
             // btnCancel
             // 
@@ -80,7 +75,7 @@ namespace FenvoLin
             this.btnCancel.Size = new System.Drawing.Size(75, 23);
             this.btnCancel.TabIndex = 2;
             this.btnCancel.Text = "Cancel";
-            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             // 
             // LayerSelectForm
             // 

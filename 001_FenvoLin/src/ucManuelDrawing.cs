@@ -1002,7 +1002,7 @@ namespace FenvoLin
                                 // and 6 are its centre stub, so fewer than 7 means the pick was
                                 // not an outbox.
                                 OutboxReturnObject outboxCoordinates = ArxManager.GetInstance().GetPolylinePoints();
-                                if (outboxCoordinates!=null && outboxCoordinates.Collection.Count >= 7)
+                                if (outboxCoordinates.Collection!=null && outboxCoordinates.Collection.Count >= 7)
                                 {
                                     // Girilen Outbox un olduğu elemanı bulma
                                     DrawingProduct mainProd =

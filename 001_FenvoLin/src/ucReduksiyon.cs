@@ -193,29 +193,19 @@ namespace FenvoLin
                 cmbAlign.SelectedIndex = 2 - cmbAlign.SelectedIndex;
             }
 
-            ReturnExtendedProperties.Clear();
-            ReturnProduct = Products.FirstOrDefault(c => c.Variations.Any(d => d.Stream.Equals(this.Stream)));
-
-            if (ReturnProduct != null)
+            ProductVariation variation = BindVariation();
+            if (variation != null)
             {
-                ProductVariation variation = ReturnProduct.Variations.FirstOrDefault(c => c.Stream.Equals(this.Stream));
+                txtA.Text = new SizeCorrection(variation.Min.A, variation.Max.A, (double)txtA.Text.ToInt32()).DoCorrection().ToString();
 
-                if (variation != null)
+                ReturnExtendedProperties.Add(new NamedProperty("A", txtA.Text.ToInt32()));
+                if (cmbStream.SelectedItem != null)
                 {
-                    txtA.Text = new SizeCorrection(variation.Min.A, variation.Max.A, (double)txtA.Text.ToInt32()).DoCorrection().ToString();
-
-                    ReturnExtendedProperties.Add(new NamedProperty("STOCKCODE", variation.StockCode));
-                    ReturnExtendedProperties.Add(new NamedProperty("ORDERCODE", variation.OrderCode));
-                    ReturnExtendedProperties.Add(new NamedProperty("WEIGHT", variation.Weight));
-                    ReturnExtendedProperties.Add(new NamedProperty("A", txtA.Text.ToInt32()));
-                    if (cmbStream.SelectedItem != null)
-                    {
-                        ReturnExtendedProperties.Add(new NamedProperty("STREAM", cmbStream.SelectedItem.ToString()));
-                    }
-                    // Left keeps the side the Z offset's "left" turns to (box +Y) flush, right
-                    // the other side, centre keeps both halves centred.
-                    ReturnExtendedProperties.Add(new NamedProperty("ROTATION", cmbAlign.SelectedIndex - 1));
+                    ReturnExtendedProperties.Add(new NamedProperty("STREAM", cmbStream.SelectedItem.ToString()));
                 }
+                // Left keeps the side the Z offset's "left" turns to (box +Y) flush, right
+                // the other side, centre keeps both halves centred.
+                ReturnExtendedProperties.Add(new NamedProperty("ROTATION", cmbAlign.SelectedIndex - 1));
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -168,11 +169,30 @@ namespace FenvoLin
             this.OnControlChange += new BaseUserControl.OnControlChangeDelegate(OnControlChanges);
         }
 
-        public void ChangeLanguage()
+        /// <summary>
+        /// Adds controls that a subclass laid out for the designer's 6x13 font, scaled as
+        /// InitializeComponent scaled this control's own to the current font.
+        /// </summary>
+        protected void AddScaled(params Control[] controls)
+        {
+            SizeF factor = new SizeF(CurrentAutoScaleDimensions.Width / 6F, CurrentAutoScaleDimensions.Height / 13F);
+            foreach (Control control in controls)
+            {
+                control.Scale(factor);
+                Controls.Add(control);
+            }
+        }
+
+        /// <summary>
+        /// Whether the two directions are up/down (Y/Yn) rather than left/right (X/Xn).
+        /// </summary>
+        protected virtual bool IsVertical { get { return false; } }
+
+        public virtual void ChangeLanguage()
         {
             lblDirection.Text = Util.GetAppResource("lblDirection", "");
-            rd1.Text = Util.GetAppResource("left", "");
-            rd2.Text = Util.GetAppResource("right", "");
+            rd1.Text = Util.GetAppResource(IsVertical ? "up" : "left", "");
+            rd2.Text = Util.GetAppResource(IsVertical ? "down" : "right", "");
             lblA.Text = Util.GetAppResource("lblA", "");
             lblB.Text = Util.GetAppResource("lblB", "");
         }
@@ -183,11 +203,11 @@ namespace FenvoLin
             if (Products.Count > 0)
                 LoadDefaults();
             else
-                MessageBox.Show("ucYatayTEleman:CantLoadProducts", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(GetType().Name + ":CantLoadProducts", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             OnControlChanges(sender, e);
         }
 
-        private void LoadDefaults()
+        protected virtual void LoadDefaults()
         {
             rd1.Checked = true;
 
@@ -199,7 +219,7 @@ namespace FenvoLin
                 txtB.Text = prdVariation.Default.B.ToString();
             }
             else
-                MessageBox.Show("ucYatayTEleman:CantLoadVariation", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(GetType().Name + ":CantLoadVariation", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         private void OnControlChanges(object sender, EventArgs args)
@@ -212,26 +232,33 @@ namespace FenvoLin
                     rd1.Checked = true;
             }
 
-            ReturnExtendedProperties.Clear();
-            ReturnProduct = Products.FirstOrDefault(c => c.Variations.Any(d => d.Stream.Equals(this.Stream)));
+            ProductVariation variation = BindVariation();
+            if (variation != null)
+                AddProperties(variation);
+        }
 
-            if (ReturnProduct != null)
-            {
-                ProductVariation variation = ReturnProduct.Variations.FirstOrDefault(c => c.Stream.Equals(this.Stream));
+        /// <summary>
+        /// Adds the sizes, then the direction, after STOCKCODE, ORDERCODE and WEIGHT.
+        /// </summary>
+        protected virtual void AddProperties(ProductVariation variation)
+        {
+            AddSizes(variation);
+            if (IsVertical)
+                ReturnExtendedProperties.Add(new NamedProperty("DIRECTION", rd1.Checked ? LineDirection.Y : LineDirection.Yn));
+            else
+                ReturnExtendedProperties.Add(new NamedProperty("DIRECTION", rd1.Checked ? LineDirection.X : LineDirection.Xn));
+        }
 
-                if (variation != null)
-                {
-                    txtA.Text = new SizeCorrection(variation.Min.A, variation.Max.A, (double)txtA.Text.ToInt32()).DoCorrection().ToString();
-                    txtB.Text = new SizeCorrection(variation.Min.B, variation.Max.B, (double)txtB.Text.ToInt32()).DoCorrection().ToString();
+        /// <summary>
+        /// Clamps each size to the variation's range and adds it.
+        /// </summary>
+        protected virtual void AddSizes(ProductVariation variation)
+        {
+            txtA.Text = new SizeCorrection(variation.Min.A, variation.Max.A, (double)txtA.Text.ToInt32()).DoCorrection().ToString();
+            txtB.Text = new SizeCorrection(variation.Min.B, variation.Max.B, (double)txtB.Text.ToInt32()).DoCorrection().ToString();
 
-                    ReturnExtendedProperties.Add(new NamedProperty("STOCKCODE", variation.StockCode));
-                    ReturnExtendedProperties.Add(new NamedProperty("ORDERCODE", variation.OrderCode));
-                    ReturnExtendedProperties.Add(new NamedProperty("WEIGHT", variation.Weight));
-                    ReturnExtendedProperties.Add(new NamedProperty("A", txtA.Text.ToInt32()));
-                    ReturnExtendedProperties.Add(new NamedProperty("B", txtB.Text.ToInt32()));
-                    ReturnExtendedProperties.Add(new NamedProperty("DIRECTION", rd1.Checked ? LineDirection.X : LineDirection.Xn));
-                }
-            }
+            ReturnExtendedProperties.Add(new NamedProperty("A", txtA.Text.ToInt32()));
+            ReturnExtendedProperties.Add(new NamedProperty("B", txtB.Text.ToInt32()));
         }
     }
 }
