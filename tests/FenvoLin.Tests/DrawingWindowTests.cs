@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
@@ -323,6 +325,28 @@ namespace FenvoLin.Tests
             Add(ProductType.CikisKutusu);
             Assert.Single(Project.Products);
             Assert.Equal(2, output.ToString().Split(new[] { "Please choose valid outbox area" }, StringSplitOptions.None).Length - 1);
+        }
+
+        [DllImport("libc")]
+        static extern int dup(int fd);
+
+        [DllImport("libc")]
+        static extern int dup2(int fd, int fd2);
+
+        [Fact]
+        public void CheckUpdatesStartsTheUpdateCheckerWhichReportsTheInstalledVersion()
+        {
+            // The checker writes to the standard output it inherits, here a file.
+            var report = Path.GetTempFileName();
+            var saved = dup(1);
+            using (var file = File.OpenWrite(report))
+            {
+                dup2((int)file.SafeFileHandle.DangerousGetHandle(), 1);
+                try { Ui.Do(() => Ui.Field<ToolStripMenuItem>(Session.Main, "mmCheckUpdates").PerformClick()); }
+                finally { dup2(saved, 1); }
+            }
+            for (var wait = 0; wait < 300 && !File.ReadAllText(report).Contains("No update source"); wait++) Thread.Sleep(100);
+            Assert.Contains("Installed FenvoLin version: " + typeof(Util).Assembly.GetName().Version, File.ReadAllText(report));
         }
     }
 }

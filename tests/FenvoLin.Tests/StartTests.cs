@@ -1,0 +1,49 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+namespace FenvoLin.Tests
+{
+    /// <summary>
+    /// The add-in started as its users start it: RegAllDLL registers it, the AutoCAD stand-in
+    /// program loads it at start and runs BusbarDrawing typed at its command line. Each program
+    /// runs with a home folder of its own, which holds Mono's registry and the licence.
+    /// </summary>
+    public class StartTests : IDisposable
+    {
+        readonly string home = Path.Combine(Path.GetTempPath(), "fenvolin-start-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose() => Directory.Delete(home, true);
+
+        string Mono(string program, string arguments = "", string input = "")
+        {
+            Directory.CreateDirectory(home);
+            var start = new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, program) + " " + arguments)
+            {
+                UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true,
+            };
+            start.EnvironmentVariables["HOME"] = home;
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
+            using (var process = Process.Start(start))
+            {
+                process.StandardInput.Write(input);
+                process.StandardInput.Close();
+                var output = process.StandardOutput.ReadToEnd();
+                Assert.True(process.WaitForExit(60000), program + " did not end");
+                return output;
+            }
+        }
+
+        [Fact]
+        public void TheProgramLoadsTheRegisteredAddInAndNoLongerAfterUnregister()
+        {
+            Mono("AutoCAD.exe", input: "QUIT\n");
+            Mono("RegAllDLL.exe");
+            Assert.Contains("Busbar Drawing Tool is Loaded", Mono("AutoCAD.exe", input: "BusbarDrawing\n"));
+
+            Mono("RegAllDLL.exe", "19 20 unregister");
+            Assert.Contains("Unknown command \"BUSBARDRAWING\"", Mono("AutoCAD.exe", input: "BusbarDrawing\n"));
+        }
+    }
+}
