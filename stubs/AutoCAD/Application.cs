@@ -161,13 +161,6 @@ namespace Autodesk.AutoCAD.ApplicationServices
 
         public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand) => PendingInput.Enqueue(command);
 
-        /// <summary>Writes the drawing to the file (the DXF subset of Dxf.cs), then closes the document.</summary>
-        public void CloseAndSave(string fileName)
-        {
-            DxfWriter.Write(Database, fileName);
-            CloseAndDiscard();
-        }
-
         /// <summary>Closes the document without saving; the last other document becomes active.</summary>
         public void CloseAndDiscard() => Application.DocumentManager.Remove(this);
     }
@@ -192,9 +185,7 @@ namespace Autodesk.AutoCAD.Windows
 
     public class MenuItem
     {
-        public MenuItem(string value) { Text = value; }
-
-        public string Text { get; }
+        public MenuItem(string value) { }
 
         public event EventHandler Click;
     }

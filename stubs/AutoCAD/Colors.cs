@@ -58,16 +58,5 @@ namespace Autodesk.AutoCAD.Colors
 
         public static Color FromColor(System.Drawing.Color color) =>
             new Color(ColorMethod.ByColor, 0, color.R, color.G, color.B);
-
-        public override string ToString()
-        {
-            switch (ColorMethod)
-            {
-                case ColorMethod.ByLayer: return "BYLAYER";
-                case ColorMethod.ByBlock: return "BYBLOCK";
-                case ColorMethod.ByColor: return Red + "," + Green + "," + Blue;
-                default: return _index.ToString();
-            }
-        }
     }
 }

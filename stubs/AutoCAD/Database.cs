@@ -60,7 +60,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public override int GetHashCode() => _handle.GetHashCode();
         public static bool operator ==(ObjectId a, ObjectId b) => a.Equals(b);
         public static bool operator !=(ObjectId a, ObjectId b) => !a.Equals(b);
-        public override string ToString() => IsNull ? "(null)" : "(" + Handle + ")";
     }
 
     public class ObjectIdCollection : IEnumerable
@@ -179,21 +178,17 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public short TypeCode { get; }
         public object Value { get; }
-
-        public override string ToString() => "(" + TypeCode + "," + Value + ")";
     }
 
-    public sealed class ResultBuffer : IEnumerable, IDisposable
+    public sealed class ResultBuffer : IEnumerable
     {
         private readonly List<TypedValue> _values = new List<TypedValue>();
 
-        public ResultBuffer() { }
         public ResultBuffer(params TypedValue[] values) { _values.AddRange(values); }
 
         public void Add(TypedValue value) => _values.Add(value);
         public TypedValue[] AsArray() => _values.ToArray();
         public IEnumerator GetEnumerator() => _values.GetEnumerator();
-        public void Dispose() { }
     }
 
     /// <summary>DXF group codes (the ones the add-in and this stand-in use).</summary>
@@ -207,13 +202,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public class Xrecord : DBObject
     {
         public ResultBuffer Data { get; set; }
-
-        internal override string DxfName => "XRECORD";
-
-        protected override void CopyOwnData()
-        {
-            if (Data != null) Data = new ResultBuffer(Data.AsArray());
-        }
     }
 
     /// <summary>A dictionary of objects by name (the key's case does not matter).</summary>
@@ -227,9 +215,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal override string DxfName => "DICTIONARY";
 
         public bool Contains(string entryName) => IndexOf(entryName) >= 0;
-
-        internal IEnumerable<KeyValuePair<string, ObjectId>> Entries =>
-            _entries.Where(e => !e.Value.GetObject(OpenMode.ForRead, true).IsErased).ToList();
 
         public ObjectId GetAt(string entryName)
         {
@@ -341,8 +326,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public IEnumerator GetEnumerator() =>
             _entities.Where(id => !id.GetObject(OpenMode.ForRead, true).IsErased).ToList().GetEnumerator();
-
-        protected override void CopyOwnData() { _entities = new List<ObjectId>(); }
     }
 
     public enum OrthographicView { TopView = 1, FrontView = 3, LeftView = 5 }

@@ -29,7 +29,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         /// <summary>The AutoCAD colour index: 256 by layer, 0 by block, else 1..255.</summary>
         public int ColorIndex
         {
-            get => Color.ColorIndex;
             set => Color = Color.FromColorIndex(ColorMethod.ByAci, (short)value);
         }
 
@@ -179,9 +178,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal override List<Point3d> GetPoints() => new List<Point3d> { Location };
     }
 
-    public enum TextHorizontalMode { TextLeft = 0, TextCenter = 1, TextRight = 2 }
+    public enum TextHorizontalMode { TextLeft = 0 }
 
-    public enum TextVerticalMode { TextBase = 0, TextBottom = 1, TextVerticalMid = 2, TextTop = 3 }
+    public enum TextVerticalMode { TextBase = 0 }
 
     public class DBText : Entity
     {
@@ -235,7 +234,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     /// <summary>The attributes of a block reference (their ObjectIds once it is in a database).</summary>
-    public class AttributeCollection : IEnumerable
+    public class AttributeCollection
     {
         private readonly BlockReference _owner;
         internal List<AttributeReference> Items = new List<AttributeReference>();
@@ -248,13 +247,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
             if (_owner.Database != null) _owner.Database.AddObject(attributeReference);
             return attributeReference.ObjectId;
         }
-
-        public IEnumerator GetEnumerator() => Items.Where(a => !a.IsErased).Select(a => a.ObjectId).ToList().GetEnumerator();
     }
 
     public class DynamicBlockReferenceProperty
     {
-        public string PropertyName { get; internal set; }
+        public string PropertyName { get; }
         public object Value { get; set; }
     }
 
@@ -301,7 +298,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public Scale3d ScaleFactors
         {
-            get => new Scale3d(_transform.Column(0).Length, _transform.Column(1).Length, _transform.Column(2).Length);
             set
             {
                 double[] scales = { value.X, value.Y, value.Z };

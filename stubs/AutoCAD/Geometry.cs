@@ -49,9 +49,6 @@ namespace Autodesk.AutoCAD.Geometry
         public double Z { get; }
 
         internal double Length => Math.Sqrt(X * X + Y * Y + Z * Z);
-
-        public override string ToString() =>
-            string.Format(CultureInfo.InvariantCulture, "({0},{1},{2})", X, Y, Z);
     }
 
     public struct Scale3d

@@ -66,7 +66,7 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>A new sheet before the active one; it becomes the active sheet.</summary>
         public object Add()
         {
-            var sheet = new Worksheet("Sheet" + (items.Count + 1));
+            var sheet = new Worksheet();
             items.Insert(Active == null ? 0 : items.IndexOf(Active), sheet);
             Active = sheet;
             return sheet;
@@ -77,14 +77,11 @@ namespace Microsoft.Office.Interop.Excel
     {
         internal readonly Dictionary<string, object> Values = new Dictionary<string, object>();
 
-        public Worksheet(string name)
+        public Worksheet()
         {
-            Name = name;
             Cells = new Range(this, 1, 1, 1048576, 16384);
             Range = new SheetRanges(this);
         }
-
-        public string Name { get; }
 
         /// <summary>All cells of the sheet; <c>Cells[row, column]</c> is one cell.</summary>
         public Range Cells { get; }
@@ -142,14 +139,9 @@ namespace Microsoft.Office.Interop.Excel
             set { ((Range)this[RowIndex, ColumnIndex]).Value2 = value; }
         }
 
-        /// <summary>The top left cell's value; setting it writes every cell of the range.</summary>
+        /// <summary>Setting it writes every cell of the range.</summary>
         public object Value2
         {
-            get
-            {
-                sheet.Values.TryGetValue(CellName(row1, column1), out var value);
-                return value;
-            }
             set
             {
                 for (var r = row1; r <= row2; r++)

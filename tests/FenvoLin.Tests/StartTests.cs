@@ -27,11 +27,15 @@ namespace FenvoLin.Tests
             start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
             using (var process = Process.Start(start))
             {
+                var output = process.StandardOutput.ReadToEndAsync();
                 process.StandardInput.Write(input);
                 process.StandardInput.Close();
-                var output = process.StandardOutput.ReadToEnd();
-                Assert.True(process.WaitForExit(60000), program + " did not end");
-                return output;
+                if (!process.WaitForExit(60000))
+                {
+                    process.Kill();
+                    Assert.True(false, program + " did not end: " + output.Result);
+                }
+                return output.Result;
             }
         }
 
