@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace FenvoLin.Tests
@@ -48,6 +49,18 @@ namespace FenvoLin.Tests
 
             Mono("RegAllDLL.exe", "19 20 unregister");
             Assert.Contains("Unknown command \"BUSBARDRAWING\"", Mono("AutoCAD.exe", input: "BusbarDrawing\n"));
+        }
+
+        [Fact]
+        public void EachSchemaCommandOfASessionReopensTheRevisionAndDraws()
+        {
+            Mono("AutoCAD.exe", input: "QUIT\n");
+            Mono("RegAllDLL.exe");
+            string schema = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "schema-REV.dxf");
+            var output = Mono("AutoCAD.exe", input: "Draw_connection_finale\n\nOPEN\n" + schema
+                + "\nDraw_connection_finale\nA2\nDraw_connection_polyline_finale\nA2\nLIST\n");
+            Assert.Equal(2, Regex.Matches(output, "Command: _.CLOSE").Count);
+            Assert.Single(Regex.Matches(output, " POLYLINE layer"));
         }
     }
 }
