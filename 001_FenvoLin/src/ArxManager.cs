@@ -1220,23 +1220,12 @@ namespace FenvoLin
         }
 
         /// <summary>
-        /// Makes the named layer current; a name the drawing does not have is ignored.
+        /// Makes the named layer current through CreateLayer, which makes it first when the drawing
+        /// lacks it.
         /// </summary>
         public void SetCurrentLayer(string name)
         {
-            using (_ThisDocument.LockDocument())
-            {
-                using (Transaction tr = _ThisDatabase.TransactionManager.StartTransaction())
-                {
-                    LayerTable layT = (LayerTable)tr.GetObject(_ThisDatabase.LayerTableId, OpenMode.ForRead);
-                    if (layT.Has(name))
-                    {
-                        _ThisDatabase.Clayer = layT[name];
-                        _ThisLayer = name;
-                    }
-                    tr.Commit();
-                }
-            }
+            CreateLayer(name);
         }
     }
 }
