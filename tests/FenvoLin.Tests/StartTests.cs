@@ -34,7 +34,7 @@ namespace FenvoLin.Tests
                 if (!process.WaitForExit(60000))
                 {
                     process.Kill();
-                    Assert.True(false, program + " did not end: " + output.Result);
+                    Assert.Fail(program + " did not end: " + output.Result);
                 }
                 return output.Result;
             }
