@@ -23,19 +23,26 @@ namespace FenvoLin.Tests
         {
             var ready = new ManualResetEventSlim();
             Control control = null;
+            Exception failure = null;
             var thread = new Thread(() =>
             {
-                control = new Control();
-                control.CreateControl();
-                var timer = new System.Windows.Forms.Timer { Interval = 50 };
-                timer.Tick += (s, e) => AnswerDialogs();
-                timer.Start();
+                try
+                {
+                    control = new Control();
+                    control.CreateControl();
+                    var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                    timer.Tick += (s, e) => AnswerDialogs();
+                    timer.Start();
+                }
+                catch (Exception e) { failure = e; }
                 ready.Set();
-                Application.Run();
+                if (failure == null) Application.Run();
             }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             ready.Wait();
+            // A window thread that could not start (no display, say) fails the tests, not hangs them.
+            if (failure != null) throw new Exception("The window thread did not start: " + failure.Message, failure);
             marshal = control;
         }
 
