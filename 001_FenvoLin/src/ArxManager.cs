@@ -76,10 +76,11 @@ namespace FenvoLin
         //########## ZOOM METHODS ##########
         public void UpdateView()
         {
-            // The lock returned here is never disposed.
-            _ThisDocument.LockDocument();
-            _ThisDatabase.TransactionManager.QueueForGraphicsFlush();
-            _ThisEditor.UpdateScreen();
+            using (_ThisDocument.LockDocument())
+            {
+                _ThisDatabase.TransactionManager.QueueForGraphicsFlush();
+                _ThisEditor.UpdateScreen();
+            }
         }
 
 
@@ -121,8 +122,7 @@ namespace FenvoLin
                             break;
 
                         case ViewPortDirectionType.NEIsometric:
-                            // This direction has a negative Z, unlike the other isometric cases.
-                            vptr.ViewDirection = new Vector3d(1, 1, -1);
+                            vptr.ViewDirection = new Vector3d(1, 1, 1);
                             break;
                     }
                     acTrans.Commit();
@@ -768,7 +768,7 @@ namespace FenvoLin
 
                     if (sourceDrawing.LastIndexOf(".dwg") > 0)
                     {
-                        acCurDb.ReadDwgFile(sourceDrawing, FileShare.Write, true, "");
+                        acCurDb.ReadDwgFile(sourceDrawing, FileShare.Read, true, "");
                     }
                     else if (sourceDrawing.LastIndexOf(".dxf") > 0)
                     {
@@ -779,12 +779,12 @@ namespace FenvoLin
                     using (tr)
                     {
                         BlockTable bt;
-                        bt = (BlockTable)tr.GetObject(_ThisDatabase.BlockTableId, OpenMode.ForWrite);
+                        bt = (BlockTable)tr.GetObject(_ThisDatabase.BlockTableId, OpenMode.ForRead);
 
                         blkRecId = _ThisDatabase.Insert(blockName, acCurDb, true);
 
                         bt.UpgradeOpen();
-                        BlockTableRecord block = (BlockTableRecord)blkRecId.GetObject(OpenMode.ForWrite);
+                        BlockTableRecord block = (BlockTableRecord)blkRecId.GetObject(OpenMode.ForRead);
                         block.UpgradeOpen();
                         block.Name = blockName;
                         block.DowngradeOpen();
@@ -1000,7 +1000,7 @@ namespace FenvoLin
                         }
                         else
                         {
-                            blkRecId = _ThisDatabase.Insert(dynamicBlockDWGPath, acCurDb, false);
+                            blkRecId = _ThisDatabase.Insert(blockName, acCurDb, false);
 
                             bt.UpgradeOpen();
                             BlockTableRecord block = (BlockTableRecord)blkRecId.GetObject(OpenMode.ForRead);
@@ -1119,6 +1119,7 @@ namespace FenvoLin
         {
             ObjectId mtId;
             Point3d mtLoc = Point3d.Origin;
+            using (_ThisDocument.LockDocument())
             using (Transaction trans = _ThisDatabase.TransactionManager.StartTransaction())
             {
                 // Create a new MText object
@@ -1140,7 +1141,6 @@ namespace FenvoLin
                 BlockTable bt = (BlockTable)trans.GetObject(_ThisDatabase.BlockTableId, OpenMode.ForRead);
 
                 // Open the model space block table record for update
-                _ThisDocument.LockDocument();
                 BlockTableRecord btr = (BlockTableRecord)trans.GetObject(bt[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
 
                 // Add the MText object to model space

@@ -69,6 +69,7 @@ namespace FenvoLin
             {
                 point3dcollection.Add(point3d.Position);
             }
+            polyline.Dispose();
 
             box.SetXAxis(point3dcollection[0]);
             box.SetYAxis(point3dcollection[1]);

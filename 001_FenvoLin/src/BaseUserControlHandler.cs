@@ -20,8 +20,7 @@ namespace FenvoLin
             }
             set
             {
-                // Assigning this property calls itself again and overflows the stack.
-                this.ReturnProduct = value;
+                _currentControl.ReturnProduct = value;
             }
         }
         public List<NamedProperty> ReturnExtendedProperties
@@ -32,7 +31,7 @@ namespace FenvoLin
             }
             set
             {
-                this.ReturnExtendedProperties = value;
+                _currentControl.ReturnExtendedProperties = value;
             }
         }
 

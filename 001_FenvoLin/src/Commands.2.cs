@@ -107,9 +107,6 @@ namespace FenvoLin
                 if (arx._ThisDatabase != doc.Database)
                     arx._ThisDatabase = doc.Database;
 
-            }else
-            {
-                return;
             }
 
             using (Transaction tr = doc.Database.TransactionManager.StartTransaction())

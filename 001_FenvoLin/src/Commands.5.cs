@@ -117,9 +117,6 @@ namespace FenvoLin
                 if (arx._ThisDatabase != doc.Database)
                     arx._ThisDatabase = doc.Database;
 
-            }else
-            {
-                return;
             }
 
             // The layer picked in the form becomes current for the lines drawn below.
@@ -263,9 +260,6 @@ namespace FenvoLin
                 if (arx._ThisDatabase != doc.Database)
                     arx._ThisDatabase = doc.Database;
 
-            }else
-            {
-                return;
             }
 
             // The layer picked in the form becomes current for the lines drawn below.

@@ -105,9 +105,6 @@ namespace FenvoLin
                 if (arx._ThisDatabase != doc.Database)
                     arx._ThisDatabase = doc.Database;
 
-            }else
-            {
-                return;
             }
             
             ProjectGlobalData projectGlobalData = ProjectGlobalData.GetBusbarShemaDataInDwg();

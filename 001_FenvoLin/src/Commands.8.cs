@@ -115,9 +115,6 @@ namespace FenvoLin
                 if (arx._ThisDatabase != doc.Database)
                     arx._ThisDatabase = doc.Database;
 
-            }else
-            {
-                return;
             }
 
             // The layer picked in the form becomes current for the lines drawn below.
@@ -261,9 +258,6 @@ namespace FenvoLin
                 if (arx._ThisDatabase != doc.Database)
                     arx._ThisDatabase = doc.Database;
 
-            }else
-            {
-                return;
             }
 
             // The layer picked in the form becomes current for the lines drawn below.

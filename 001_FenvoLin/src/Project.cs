@@ -61,9 +61,8 @@ namespace FenvoLin
         {
             get
             {
-                // Needs at least three points. With three it returns index 1; with one or two it
-                // returns the last point.
-                if(this.Points.Count > 2)
+                // With one point it returns that point.
+                if(this.Points.Count > 1)
                 {
                     return this.Points[this.Points.Count - 2].Mainbox;
                 }
@@ -93,7 +92,7 @@ namespace FenvoLin
         {
             get
             {
-                if (this.Points.Count > 2)
+                if (this.Points.Count > 1)
                 {
                     return this.Points[this.Points.Count - 2].Position;
                 }

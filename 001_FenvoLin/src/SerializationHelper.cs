@@ -69,16 +69,13 @@ namespace FenvoLin
             }
         }
         /// <summary>
-        /// Appends the string to the named file under the Data folder, creating it when it does not
-        /// exist.
+        /// Writes the string to the named file under the Data folder, replacing what it held.
         /// </summary>
         public static void WriteData(string strData, string filename)
         {
             try
             {
-                // The second argument true opens the file for appending, so writing twice leaves
-                // two XML documents in one file.
-                TextWriter w = new StreamWriter(Util.GetCurrentPath() + "\\Data\\" + filename, true);
+                TextWriter w = new StreamWriter(Util.GetCurrentPath() + "\\Data\\" + filename, false);
                 w.WriteLine(strData);
                 w.Flush();
                 w.Close();

@@ -18,6 +18,8 @@ namespace FenvoLin.Tests
             product.Variations.Add(new ProductVariation { Stream = 800, StockCode = "S1", Weight = 12.5, Min = new Size3D(100, 200, 0), Max = new Size3D(900, 800, 0) });
             try
             {
+                // A second write replaces the first.
+                SerializationHelper.WriteData(SerializationHelper.SerializeObject(new List<Product> { product }), file);
                 SerializationHelper.WriteData(SerializationHelper.SerializeObject(new List<Product> { product }), file);
                 var read = SerializationHelper.ReadData<Product>(file);
                 var variation = Assert.Single(Assert.Single(read).Variations);

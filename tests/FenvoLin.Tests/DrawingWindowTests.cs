@@ -236,6 +236,8 @@ namespace FenvoLin.Tests
             Ui.Answer(form =>
             {
                 form.Controls.Find("txtPreparer", true).Single().Text = "Tester";
+                // A second export counts the same quantities again.
+                ((Button)form.Controls.Find("btnExport", true).Single()).PerformClick();
                 ((Button)form.Controls.Find("btnExport", true).Single()).PerformClick();
                 form.Close();
             });
@@ -247,7 +249,7 @@ namespace FenvoLin.Tests
             var cells = excel.ToString().Split('\n').Select(line => line.Trim()).ToList();
             Assert.Contains("C1 = Tester", cells);
             Assert.Contains("A7:J7 = Layer-Export-1", cells);
-            Assert.Contains("E9 = 2", cells);
+            Assert.Equal(2, cells.Count(cell => cell == "E9 = 2"));
             Assert.Contains("A12:J12 = Layer-Export-2", cells);
         }
 

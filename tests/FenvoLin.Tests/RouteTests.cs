@@ -72,6 +72,25 @@ namespace FenvoLin.Tests
         }
 
         [Fact]
+        public void WithTwoPointsThePreviousPointIsTheFirst()
+        {
+            var project = new Project();
+            project.Points.Add(new ProjectPoint { Mainbox = WorldBox(), Position = Point3d.Origin });
+            project.Points.Add(new ProjectPoint { Mainbox = MainBox3D.X(), Position = new Point3d(0, 0, 1000) });
+            Assert.Equal(Point3d.Origin, project.PrevPosition);
+            Assert.Same(project.Points[0].Mainbox, project.PrevMainbox);
+        }
+
+        [Fact]
+        public void TheNorthEastIsometricViewLooksDownFromAbove()
+        {
+            ArxManager.GetInstance().ChangeViewPort(ViewPortDirectionType.NEIsometric);
+            var db = ArxManager.GetInstance()._ThisDatabase;
+            var view = (ViewportTableRecord)db.CurrentViewportTableRecordId.GetObject(OpenMode.ForRead);
+            Assert.Equal(new Vector3d(1, 1, 1), view.ViewDirection);
+        }
+
+        [Fact]
         public void AnOutletBoxAddsNoRoutePoint()
         {
             var project = new Project();

@@ -85,6 +85,26 @@ namespace FenvoLin.Tests
             Assert.True(ProjectGlobalData.ExistsBusbarShemaDataInDwg());
         }
 
+        [Theory]
+        [InlineData("Draw_bustransfer_and_connection_finale", 0)]
+        [InlineData("Draw_connection_finale", 0)]
+        [InlineData("Draw_connection_polyline_finale", 0)]
+        [InlineData("Draw_busbaar_maccablin_in", 1)]
+        [InlineData("Draw_busbaar_maccablin_in", 0)]
+        [InlineData("Draw_busbaar_maccablin_out", 1)]
+        [InlineData("Draw_busbaar_maccablin_out", 0)]
+        [InlineData("Draw_busbaar_maccablin_sa", 0)]
+        [InlineData("Draw_busbaar_suspend_in", 1)]
+        [InlineData("Draw_busbaar_suspend_in", 0)]
+        [InlineData("Draw_busbaar_suspend_out", 1)]
+        [InlineData("Draw_busbaar_suspend_out", 0)]
+        public void EachCommandDrawsOnAnOrdinaryDrawingToo(string command, int useri1)
+        {
+            var plain = Path.Combine(Path.GetTempPath(), "schema.dxf");
+            File.Copy(SchemaFile, plain, true);
+            Assert.Single(Lines(Run(command, plain, "A2 A3", useri1)));
+        }
+
         [Fact]
         public void ADrawingWithoutTheSettingsGetsTheMessageAndNoDrawing()
         {

@@ -129,19 +129,16 @@ namespace FenvoLin.Forms
                 foreach (var product in item.Products)
                 {
                     // Grouping relies on DrawingProduct.Equals. The first matching product stays
-                    // in the list and counts the repeats, so the objects from item.Products are
-                    // mutated. Exporting the same projects twice adds onto quantities that were
-                    // already raised.
+                    // in the list; its repeats are counted when its row is written.
                     var existing = list.FirstOrDefault(r => r.Equals(product));
                     if (existing == null)
                         list.Add(product);
-                    else
-                        existing.Quantity++;
                 }
                 // Rows are sorted by product type within each layer. Products of the same type
                 // keep their original order.
                 foreach (var pro in list.OrderBy(c => c.Type))
                 {
+                    int quantity = pro.Quantity + item.Products.Count(r => r != pro && r.Equals(pro));
                     dynamic q10 = wsPhase.Cells[row, 1];
                     q10.Value2 = pro.OrderCode;
                     dynamic q11 = wsPhase.Cells[row, 2];
@@ -161,9 +158,9 @@ namespace FenvoLin.Forms
                     }
                     q13.Style.HorizontalAlignment = XlHAlign.xlHAlignLeft;
                     dynamic q14 = wsPhase.Cells[row, 5];
-                    // This is the group count after merging. Each product's starting Quantity is
-                    // kept as is, and each duplicate adds one to it.
-                    q14.Value2 = pro.Quantity;
+                    // This is the group count after merging: the first product's Quantity plus one
+                    // for each duplicate.
+                    q14.Value2 = quantity;
                     q14.Style.HorizontalAlignment = XlHAlign.xlHAlignCenter;
                     dynamic q15 = wsPhase.Cells[row, 6];
                     // Zero or negative dimensions give an empty cell. Positive ones are written as
@@ -185,7 +182,7 @@ namespace FenvoLin.Forms
                     dynamic q19 = wsPhase.Cells[row, 10];
                     // The weight column is a line total. For example, a unit weight of 2.5 with a
                     // quantity of 4 writes 10.
-                    q19.Value2 = pro.Weight*pro.Quantity;
+                    q19.Value2 = pro.Weight*quantity;
                     q19.Style.HorizontalAlignment = XlHAlign.xlHAlignCenter;
                     row++;
                 }
