@@ -50,9 +50,8 @@ namespace FenvoLin
 
         public static double EvenlyDivision( double number, double division)
         {
-            // Subtracts the remainder divided by the divisor, not the remainder: number 10,
-            // division 4 gives 10 - 2/4 = 9.5.
-            return number - ((number % division) / (division));
+            // Subtracts the remainder: number 10, division 4 gives 10 - 2 = 8.
+            return number - (number % division);
         }
     }
 }

@@ -264,6 +264,7 @@ namespace FenvoLin
 
             ImgProduct.Image = Resources.logo;
             pnlItemProperties.Controls.Clear();
+            _CurrentPropertyHandler = null;
 
             foreach (ProductSerie tmp in ProductSeries)
             {
@@ -1025,6 +1026,7 @@ namespace FenvoLin
                                         ArxManager.GetInstance()
                                             .MoveObject(newObject, new Point3d(0.0, 0.0, 0.0), calcPoint);
 
+                                        drawingResultObject.ProductObject = newObject;
                                         ThisProject.AddProduct(drawingResultObject);
                                     }
                                 }

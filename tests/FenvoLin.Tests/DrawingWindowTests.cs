@@ -177,6 +177,7 @@ namespace FenvoLin.Tests
             Editor.Input = new StringReader(Project.Products[1].Outboxes[0].Handle + "\n");
             Add(ProductType.CikisKutusu, editor => SetText(editor, "txtDesc", "Box 1"));
             Assert.Equal("Box 1", Project.Products.Last().Description);
+            Assert.True(Drawn(Project.Products.Last().ProductObject));
             Assert.Equal(12, Project.Points.Count);
 
             // The end cap closes the main line and reopens the T piece's branch point.
@@ -231,6 +232,9 @@ namespace FenvoLin.Tests
             Ui.Type("Layer-Export-2");
             Add(ProductType.SonlandirmaElemani);
             Assert.Equal("Layer-Export-2", Project.LayerName);
+            // Add before a product is chosen again adds nothing.
+            Click("btnAdd");
+            Assert.Empty(Project.Products);
             Assert.Equal("Layer-Export-1", panel.Projects.Single().LayerName);
 
             Ui.Answer(form =>

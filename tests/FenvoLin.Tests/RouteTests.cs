@@ -82,6 +82,12 @@ namespace FenvoLin.Tests
         }
 
         [Fact]
+        public void EvenlyDivisionGivesTheLargestMultipleOfTheDivisor()
+        {
+            Assert.Equal(8, MathExtentions.EvenlyDivision(10, 4));
+        }
+
+        [Fact]
         public void TheNorthEastIsometricViewLooksDownFromAbove()
         {
             ArxManager.GetInstance().ChangeViewPort(ViewPortDirectionType.NEIsometric);

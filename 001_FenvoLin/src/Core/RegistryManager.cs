@@ -29,20 +29,22 @@ namespace FenvoLin.Core
             return null;
         }
 
+        /// <summary>
+        /// A failure, such as a user without the right to write the machine-wide key, reaches the
+        /// caller.
+        /// </summary>
         public static void Write(String key, String data)
         {
-            try
+            if (key != null)
             {
-                if (key != null)
+                var cuUser = Registry.LocalMachine;
+                // CreateSubKey opens the key or creates it, so the first write also makes the
+                // settings key.
+                using (var mainUserKey = cuUser.CreateSubKey(regKey))
                 {
-                    var cuUser = Registry.LocalMachine;
-                    // CreateSubKey opens the key or creates it, so the first write also makes the
-                    // settings key.
-                    var mainUserKey = cuUser.CreateSubKey(regKey);
                     mainUserKey.SetValue(key, data);
                 }
             }
-            catch { }
         }
 
         /// <summary>
