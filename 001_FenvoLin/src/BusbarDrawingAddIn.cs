@@ -18,8 +18,8 @@ namespace FenvoLin
         public void BusbarDrawing_Method()
         {
             bool createdNew;
-            // The named mutex lets only one window run at a time; it is not released here, so a
-            // second run during the session shows the message.
+            // The named mutex lets only one window run at a time; it is held until the window
+            // closes, so a second run while it is open shows the message.
             Mutex mutex = new Mutex(true, "BusbarDrawingAddIn", out createdNew);
             if (!createdNew)
             {
@@ -35,6 +35,8 @@ namespace FenvoLin
                 frmReg.ShowDialog();
                 if (!frmReg.RetVal)
                 {
+                    mutex.ReleaseMutex();
+                    mutex.Dispose();
                     return;
                 }
             }
@@ -51,7 +53,9 @@ namespace FenvoLin
                     tr.Commit();
                     // A modeless dialog lets the user keep working in the drawing while the window
                     // is open.
-                    Autodesk.AutoCAD.ApplicationServices.Application.ShowModelessDialog(new FenvoLin.Forms.Main() { TopMost = false });
+                    FenvoLin.Forms.Main main = new FenvoLin.Forms.Main() { TopMost = false };
+                    main.FormClosed += (sender, e) => { mutex.ReleaseMutex(); mutex.Dispose(); };
+                    Autodesk.AutoCAD.ApplicationServices.Application.ShowModelessDialog(main);
                 }
             }
             catch (System.Exception ex)

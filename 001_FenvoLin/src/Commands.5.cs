@@ -176,7 +176,8 @@ namespace FenvoLin
                 return;
             }
 
-            // Added on every run that gets this far, so repeated runs add the handler again.
+            // Removed first, so repeated runs keep the handler once.
+            Application.DocumentManager.DocumentActivated -= Application_DocumentActivated;
             Application.DocumentManager.DocumentActivated += Application_DocumentActivated;
         }
         /// <summary>
@@ -319,7 +320,8 @@ namespace FenvoLin
                 return;
             }
 
-            // Added on every run that gets this far, so repeated runs add the handler again.
+            // Removed first, so repeated runs keep the handler once.
+            Application.DocumentManager.DocumentActivated -= Application_DocumentActivated;
             Application.DocumentManager.DocumentActivated += Application_DocumentActivated;
         }
     }

@@ -174,7 +174,8 @@ namespace FenvoLin
                 return;
             }
 
-            // Added on every run that gets this far, so repeated runs add the handler again.
+            // Removed first, so repeated runs keep the handler once.
+            Application.DocumentManager.DocumentActivated -= Application_DocumentActivated;
             Application.DocumentManager.DocumentActivated += Application_DocumentActivated;
         }
         /// <summary>
@@ -317,7 +318,8 @@ namespace FenvoLin
                 return;
             }
 
-            // Added on every run that gets this far, so repeated runs add the handler again.
+            // Removed first, so repeated runs keep the handler once.
+            Application.DocumentManager.DocumentActivated -= Application_DocumentActivated;
             Application.DocumentManager.DocumentActivated += Application_DocumentActivated;
         }
     }

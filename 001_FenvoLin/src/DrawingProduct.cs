@@ -100,7 +100,12 @@ namespace FenvoLin
                 return false;
             }
 
-            if (!(x.Direction == this.Direction))
+            if (!(x.Serie == this.Serie))
+            {
+                return false;
+            }
+
+            if (!(x.Conductive == this.Conductive))
             {
                 return false;
             }

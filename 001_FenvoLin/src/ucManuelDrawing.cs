@@ -106,6 +106,7 @@ namespace FenvoLin
                     string ImagePath = string.Format("{0}\\Images\\{1}.jpg", ContainerPath, SelectedProductListItem.Type.ToString());
                     if (System.IO.File.Exists(ImagePath))
                     {
+                        ImgProduct.Image?.Dispose();
                         ImgProduct.Image = System.Drawing.Image.FromFile(ImagePath);
                     }
                

@@ -71,7 +71,10 @@ namespace RegAllDLL
                                     // "register" rewrites it from scratch and "unregister" stops
                                     // after this step.
                                     if (existingKey != null)
+                                    {
+                                        existingKey.Dispose();
                                         applications.DeleteSubKeyTree(appName);
+                                    }
 
                                     //if not for removal
                                     if (operation != "unregister")
@@ -107,9 +110,10 @@ namespace RegAllDLL
             }
             catch (Exception e)
             {
-                // Any failure only prints its message, so keys already written for earlier
-                // versions stay in place.
+                // Any failure prints its message and ends with exit code 1; keys already written
+                // for earlier versions stay in place.
                 Console.WriteLine(e.Message);
+                Environment.ExitCode = 1;
             }
         }
     }

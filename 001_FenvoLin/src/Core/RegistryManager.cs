@@ -15,16 +15,18 @@ namespace FenvoLin.Core
             // LocalMachine is used despite the variable name, so values are shared by all users of
             // the machine.
             var cuUser = Registry.LocalMachine;
-            var mainUserKey = cuUser.OpenSubKey(regKey);
-            if (mainUserKey != null)
+            using (var mainUserKey = cuUser.OpenSubKey(regKey))
             {
-                try
+                if (mainUserKey != null)
                 {
-                    // A value that is missing returns null; a value stored with a non-string type
-                    // makes the cast throw and also ends in null.
-                    return (string)mainUserKey.GetValue(key);
+                    try
+                    {
+                        // A value that is missing returns null; a value stored with a non-string
+                        // type makes the cast throw and also ends in null.
+                        return (string)mainUserKey.GetValue(key);
+                    }
+                    catch { }
                 }
-                catch { }
             }
             return null;
         }
@@ -56,13 +58,15 @@ namespace FenvoLin.Core
             try
             {
                 var cuUser = Registry.LocalMachine;
-                var mainUserKey = cuUser.CreateSubKey(regKey);
-                if (mainUserKey == null)
+                using (var mainUserKey = cuUser.CreateSubKey(regKey))
                 {
+                    if (mainUserKey == null)
+                    {
+                        return true;
+                    }
+                    mainUserKey.DeleteValue(key);
                     return true;
                 }
-                mainUserKey.DeleteValue(key);
-                return true;
             }
             catch
             {

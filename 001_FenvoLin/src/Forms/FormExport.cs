@@ -156,34 +156,34 @@ namespace FenvoLin.Forms
                     {
                         q13.Value2 = pro.Name;
                     }
-                    q13.Style.HorizontalAlignment = XlHAlign.xlHAlignLeft;
+                    q13.HorizontalAlignment = XlHAlign.xlHAlignLeft;
                     dynamic q14 = wsPhase.Cells[row, 5];
                     // This is the group count after merging: the first product's Quantity plus one
                     // for each duplicate.
                     q14.Value2 = quantity;
-                    q14.Style.HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                    q14.HorizontalAlignment = XlHAlign.xlHAlignCenter;
                     dynamic q15 = wsPhase.Cells[row, 6];
                     // Zero or negative dimensions give an empty cell. Positive ones are written as
                     // text with the unit suffix, so a length of 1200 becomes "1200 mm". The cell
                     // then holds a string, not a number.
                     q15.Value2 = pro.Size.A > 0 ? $"{pro.Size.A} {mm}":"";
-                    q15.Style.HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                    q15.HorizontalAlignment = XlHAlign.xlHAlignCenter;
                     dynamic q16 = wsPhase.Cells[row, 7];
                     q16.Value2 = pro.Size.B > 0 ? $"{pro.Size.B} {mm}" : "";
-                    q16.Style.HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                    q16.HorizontalAlignment = XlHAlign.xlHAlignCenter;
                     dynamic q17 = wsPhase.Cells[row, 8];
                     q17.Value2 = pro.Size.C > 0 ? $"{pro.Size.C} {mm}" : "";
-                    q17.Style.HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                    q17.HorizontalAlignment = XlHAlign.xlHAlignCenter;
                     dynamic q18 = wsPhase.Cells[row, 9];
                     // An angle of exactly 180 is left blank, and any other value is written as
                     // text.
                     q18.Value2 = pro.Angle!=180?pro.Angle.ToString():"";
-                    q18.Style.HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                    q18.HorizontalAlignment = XlHAlign.xlHAlignCenter;
                     dynamic q19 = wsPhase.Cells[row, 10];
                     // The weight column is a line total. For example, a unit weight of 2.5 with a
                     // quantity of 4 writes 10.
                     q19.Value2 = pro.Weight*quantity;
-                    q19.Style.HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                    q19.HorizontalAlignment = XlHAlign.xlHAlignCenter;
                     row++;
                 }
             }

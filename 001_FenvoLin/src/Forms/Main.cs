@@ -110,6 +110,7 @@ namespace FenvoLin.Forms
 
         public void loadModule(UserControl uc)
         {
+            _currentUserControl?.Dispose();
             _currentUserControl = uc;
             pnlMain.Controls.Clear();
             pnlMain.Controls.Add(_currentUserControl);
