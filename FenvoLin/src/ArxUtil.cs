@@ -120,19 +120,19 @@ namespace FenvoLin
             {
                 // No box rotation in this case, so a Z turn keeps the incoming orientation.
                 case LineDirection.Z:
-                    // 0.017453292519943295 is pi/180. For Angle=90 the factor is cos(0)=1 and
-                    // sin(0)=0, so b3 = b2 - B*Xaxis. For Angle=180 it is cos(90°)=0 and
-                    // sin(90°)=1, so b3 = b2 + B*Zaxis and the route runs straight on.
-                    x = (-Math.Cos(0.017453292519943295 * (Angle - 90)) * Size.B * Box[0]) + (Math.Sin(0.017453292519943295 * (Angle - 90)) * Size.B * Box[6]) + b2.X;
-                    y = (-Math.Cos(0.017453292519943295 * (Angle - 90)) * Size.B * Box[1]) + (Math.Sin(0.017453292519943295 * (Angle - 90)) * Size.B * Box[7]) + b2.Y;
-                    z = (-Math.Cos(0.017453292519943295 * (Angle - 90)) * Size.B * Box[2]) + (Math.Sin(0.017453292519943295 * (Angle - 90)) * Size.B * Box[8]) + b2.Z;
+                    // For Angle=90 the factor is cos(0)=1 and sin(0)=0, so b3 = b2 - B*Xaxis.
+                    // For Angle=180 it is cos(90°)=0 and sin(90°)=1, so b3 = b2 + B*Zaxis and
+                    // the route runs straight on.
+                    x = (-Math.Cos(Math.PI / 180 * (Angle - 90)) * Size.B * Box[0]) + (Math.Sin(Math.PI / 180 * (Angle - 90)) * Size.B * Box[6]) + b2.X;
+                    y = (-Math.Cos(Math.PI / 180 * (Angle - 90)) * Size.B * Box[1]) + (Math.Sin(Math.PI / 180 * (Angle - 90)) * Size.B * Box[7]) + b2.Y;
+                    z = (-Math.Cos(Math.PI / 180 * (Angle - 90)) * Size.B * Box[2]) + (Math.Sin(Math.PI / 180 * (Angle - 90)) * Size.B * Box[8]) + b2.Z;
                     break;
                 case LineDirection.Xn:
                     // The offset is taken along the box Y axis ([3..5]). The rotation axis is the
                     // X axis.
-                    x = (-Math.Cos(0.017453292519943295 * (Angle - 90)) * Size.B * Box[3]) + (Math.Sin(0.017453292519943295 * (Angle - 90)) * Size.B * Box[6]) + b2.X;
-                    y = (-Math.Cos(0.017453292519943295 * (Angle - 90)) * Size.B * Box[4]) + (Math.Sin(0.017453292519943295 * (Angle - 90)) * Size.B * Box[7]) + b2.Y;
-                    z = (-Math.Cos(0.017453292519943295 * (Angle - 90)) * Size.B * Box[5]) + (Math.Sin(0.017453292519943295 * (Angle - 90)) * Size.B * Box[8]) + b2.Z;
+                    x = (-Math.Cos(Math.PI / 180 * (Angle - 90)) * Size.B * Box[3]) + (Math.Sin(Math.PI / 180 * (Angle - 90)) * Size.B * Box[6]) + b2.X;
+                    y = (-Math.Cos(Math.PI / 180 * (Angle - 90)) * Size.B * Box[4]) + (Math.Sin(Math.PI / 180 * (Angle - 90)) * Size.B * Box[7]) + b2.Y;
+                    z = (-Math.Cos(Math.PI / 180 * (Angle - 90)) * Size.B * Box[5]) + (Math.Sin(Math.PI / 180 * (Angle - 90)) * Size.B * Box[8]) + b2.Z;
                     // Z-offset products shift the route sideways without turning it, so their box
                     // orientation is left unchanged. Other products rotate the box by 180-Angle
                     // about the axis the turn hinges on. Angle=90 gives a 90° rotation, and
@@ -143,36 +143,36 @@ namespace FenvoLin
                 case LineDirection.Y:
                     // The offset is taken along +X, but the box is rotated about +Y. Xn uses the
                     // reverse pairing.
-                    x = (Math.Cos(0.017453292519943295 * (Angle - 90)) * Size.B * Box[0]) + (Math.Sin(0.017453292519943295 * (Angle - 90)) * Size.B * Box[6]) + b2.X;
-                    y = (Math.Cos(0.017453292519943295 * (Angle - 90)) * Size.B * Box[1]) + (Math.Sin(0.017453292519943295 * (Angle - 90)) * Size.B * Box[7]) + b2.Y;
-                    z = (Math.Cos(0.017453292519943295 * (Angle - 90)) * Size.B * Box[2]) + (Math.Sin(0.017453292519943295 * (Angle - 90)) * Size.B * Box[8]) + b2.Z;
+                    x = (Math.Cos(Math.PI / 180 * (Angle - 90)) * Size.B * Box[0]) + (Math.Sin(Math.PI / 180 * (Angle - 90)) * Size.B * Box[6]) + b2.X;
+                    y = (Math.Cos(Math.PI / 180 * (Angle - 90)) * Size.B * Box[1]) + (Math.Sin(Math.PI / 180 * (Angle - 90)) * Size.B * Box[7]) + b2.Y;
+                    z = (Math.Cos(Math.PI / 180 * (Angle - 90)) * Size.B * Box[2]) + (Math.Sin(Math.PI / 180 * (Angle - 90)) * Size.B * Box[8]) + b2.Z;
 
                     if (IsZOfsetProduct == false)
                         box = RotateBox(box, new Point3d(0, 0, 0), new Point3d(Box[3], Box[4], Box[5]), 180 - Angle);
                     break;
                 case LineDirection.X:
                     // The offset is taken along the box Y axis, and the rotation is about -X.
-                    x = (Math.Cos(0.017453292519943295 * (Angle - 90)) * Size.B * Box[3]) + (Math.Sin(0.017453292519943295 * (Angle - 90)) * Size.B * Box[6]) + b2.X;
-                    y = (Math.Cos(0.017453292519943295 * (Angle - 90)) * Size.B * Box[4]) + (Math.Sin(0.017453292519943295 * (Angle - 90)) * Size.B * Box[7]) + b2.Y;
-                    z = (Math.Cos(0.017453292519943295 * (Angle - 90)) * Size.B * Box[5]) + (Math.Sin(0.017453292519943295 * (Angle - 90)) * Size.B * Box[8]) + b2.Z;
+                    x = (Math.Cos(Math.PI / 180 * (Angle - 90)) * Size.B * Box[3]) + (Math.Sin(Math.PI / 180 * (Angle - 90)) * Size.B * Box[6]) + b2.X;
+                    y = (Math.Cos(Math.PI / 180 * (Angle - 90)) * Size.B * Box[4]) + (Math.Sin(Math.PI / 180 * (Angle - 90)) * Size.B * Box[7]) + b2.Y;
+                    z = (Math.Cos(Math.PI / 180 * (Angle - 90)) * Size.B * Box[5]) + (Math.Sin(Math.PI / 180 * (Angle - 90)) * Size.B * Box[8]) + b2.Z;
 
                     if (IsZOfsetProduct == false)
                         box = RotateBox(box, new Point3d(0, 0, 0), new Point3d(-Box[0], -Box[1], -Box[2]), 180 - Angle);
                     break;
                 case LineDirection.Yn:
                     // The offset uses -X like the Z case, and the rotation is about -Y.
-                    x = (-Math.Cos(0.017453292519943295 * (Angle - 90)) * Size.B * Box[0]) + (Math.Sin(0.017453292519943295 * (Angle - 90)) * Size.B * Box[6]) + b2.X;
-                    y = (-Math.Cos(0.017453292519943295 * (Angle - 90)) * Size.B * Box[1]) + (Math.Sin(0.017453292519943295 * (Angle - 90)) * Size.B * Box[7]) + b2.Y;
-                    z = (-Math.Cos(0.017453292519943295 * (Angle - 90)) * Size.B * Box[2]) + (Math.Sin(0.017453292519943295 * (Angle - 90)) * Size.B * Box[8]) + b2.Z;
+                    x = (-Math.Cos(Math.PI / 180 * (Angle - 90)) * Size.B * Box[0]) + (Math.Sin(Math.PI / 180 * (Angle - 90)) * Size.B * Box[6]) + b2.X;
+                    y = (-Math.Cos(Math.PI / 180 * (Angle - 90)) * Size.B * Box[1]) + (Math.Sin(Math.PI / 180 * (Angle - 90)) * Size.B * Box[7]) + b2.Y;
+                    z = (-Math.Cos(Math.PI / 180 * (Angle - 90)) * Size.B * Box[2]) + (Math.Sin(Math.PI / 180 * (Angle - 90)) * Size.B * Box[8]) + b2.Z;
 
                     if (IsZOfsetProduct == false)
                         box = RotateBox(box, new Point3d(0, 0, 0), new Point3d(-Box[3], -Box[4], -Box[5]), 180 - Angle);
                     break;
                 // Any other direction, including Zn, is handled like Z, with no box rotation.
                 default:
-                    x = (-Math.Cos(0.017453292519943295 * (Angle - 90)) * Size.B * Box[0]) + (Math.Sin(0.017453292519943295 * (Angle - 90)) * Size.B * Box[6]) + b2.X;
-                    y = (-Math.Cos(0.017453292519943295 * (Angle - 90)) * Size.B * Box[1]) + (Math.Sin(0.017453292519943295 * (Angle - 90)) * Size.B * Box[7]) + b2.Y;
-                    z = (-Math.Cos(0.017453292519943295 * (Angle - 90)) * Size.B * Box[2]) + (Math.Sin(0.017453292519943295 * (Angle - 90)) * Size.B * Box[8]) + b2.Z;
+                    x = (-Math.Cos(Math.PI / 180 * (Angle - 90)) * Size.B * Box[0]) + (Math.Sin(Math.PI / 180 * (Angle - 90)) * Size.B * Box[6]) + b2.X;
+                    y = (-Math.Cos(Math.PI / 180 * (Angle - 90)) * Size.B * Box[1]) + (Math.Sin(Math.PI / 180 * (Angle - 90)) * Size.B * Box[7]) + b2.Y;
+                    z = (-Math.Cos(Math.PI / 180 * (Angle - 90)) * Size.B * Box[2]) + (Math.Sin(Math.PI / 180 * (Angle - 90)) * Size.B * Box[8]) + b2.Z;
                     break;
             }
             Point3d b3 = new Point3d(x, y, z);
@@ -346,34 +346,34 @@ namespace FenvoLin
             switch (direction)
             {
                 case LineDirection.Z:
-                    x = (-Math.Cos(0.017453292519943295 * (angle - 90)) * move.Y * Box[0]) + (Math.Sin(0.017453292519943295 * (angle - 90)) * move.Y * Box[6]) + b2.X;
-                    y = (-Math.Cos(0.017453292519943295 * (angle - 90)) * move.Y * Box[1]) + (Math.Sin(0.017453292519943295 * (angle - 90)) * move.Y * Box[7]) + b2.Y;
-                    z = (-Math.Cos(0.017453292519943295 * (angle - 90)) * move.Y * Box[2]) + (Math.Sin(0.017453292519943295 * (angle - 90)) * move.Y * Box[8]) + b2.Z;
+                    x = (-Math.Cos(Math.PI / 180 * (angle - 90)) * move.Y * Box[0]) + (Math.Sin(Math.PI / 180 * (angle - 90)) * move.Y * Box[6]) + b2.X;
+                    y = (-Math.Cos(Math.PI / 180 * (angle - 90)) * move.Y * Box[1]) + (Math.Sin(Math.PI / 180 * (angle - 90)) * move.Y * Box[7]) + b2.Y;
+                    z = (-Math.Cos(Math.PI / 180 * (angle - 90)) * move.Y * Box[2]) + (Math.Sin(Math.PI / 180 * (angle - 90)) * move.Y * Box[8]) + b2.Z;
                     break;
                 case LineDirection.Xn:
-                    x = (-Math.Cos(0.017453292519943295 * (angle - 90)) * move.Y * Box[0]) + (Math.Sin(0.017453292519943295 * (angle - 90)) * move.Y * Box[6]) + b2.X;
-                    y = (-Math.Cos(0.017453292519943295 * (angle - 90)) * move.Y * Box[1]) + (Math.Sin(0.017453292519943295 * (angle - 90)) * move.Y * Box[7]) + b2.Y;
-                    z = (-Math.Cos(0.017453292519943295 * (angle - 90)) * move.Y * Box[2]) + (Math.Sin(0.017453292519943295 * (angle - 90)) * move.Y * Box[8]) + b2.Z;
+                    x = (-Math.Cos(Math.PI / 180 * (angle - 90)) * move.Y * Box[0]) + (Math.Sin(Math.PI / 180 * (angle - 90)) * move.Y * Box[6]) + b2.X;
+                    y = (-Math.Cos(Math.PI / 180 * (angle - 90)) * move.Y * Box[1]) + (Math.Sin(Math.PI / 180 * (angle - 90)) * move.Y * Box[7]) + b2.Y;
+                    z = (-Math.Cos(Math.PI / 180 * (angle - 90)) * move.Y * Box[2]) + (Math.Sin(Math.PI / 180 * (angle - 90)) * move.Y * Box[8]) + b2.Z;
                     break;
                 case LineDirection.Y:
-                    x = (Math.Cos(0.017453292519943295 * (angle - 90)) * move.Y * Box[3]) + (Math.Sin(0.017453292519943295 * (angle - 90)) * move.Y * Box[6]) + b2.X;
-                    y = (Math.Cos(0.017453292519943295 * (angle - 90)) * move.Y * Box[4]) + (Math.Sin(0.017453292519943295 * (angle - 90)) * move.Y * Box[7]) + b2.Y;
-                    z = (Math.Cos(0.017453292519943295 * (angle - 90)) * move.Y * Box[5]) + (Math.Sin(0.017453292519943295 * (angle - 90)) * move.Y * Box[8]) + b2.Z;
+                    x = (Math.Cos(Math.PI / 180 * (angle - 90)) * move.Y * Box[3]) + (Math.Sin(Math.PI / 180 * (angle - 90)) * move.Y * Box[6]) + b2.X;
+                    y = (Math.Cos(Math.PI / 180 * (angle - 90)) * move.Y * Box[4]) + (Math.Sin(Math.PI / 180 * (angle - 90)) * move.Y * Box[7]) + b2.Y;
+                    z = (Math.Cos(Math.PI / 180 * (angle - 90)) * move.Y * Box[5]) + (Math.Sin(Math.PI / 180 * (angle - 90)) * move.Y * Box[8]) + b2.Z;
                     break;
                 case LineDirection.X:
-                    x = (Math.Cos(0.017453292519943295 * (angle - 90)) * move.Y * Box[0]) + (Math.Sin(0.017453292519943295 * (angle - 90)) * move.Y * Box[6]) + b2.X;
-                    y = (Math.Cos(0.017453292519943295 * (angle - 90)) * move.Y * Box[1]) + (Math.Sin(0.017453292519943295 * (angle - 90)) * move.Y * Box[7]) + b2.Y;
-                    z = (Math.Cos(0.017453292519943295 * (angle - 90)) * move.Y * Box[2]) + (Math.Sin(0.017453292519943295 * (angle - 90)) * move.Y * Box[8]) + b2.Z;
+                    x = (Math.Cos(Math.PI / 180 * (angle - 90)) * move.Y * Box[0]) + (Math.Sin(Math.PI / 180 * (angle - 90)) * move.Y * Box[6]) + b2.X;
+                    y = (Math.Cos(Math.PI / 180 * (angle - 90)) * move.Y * Box[1]) + (Math.Sin(Math.PI / 180 * (angle - 90)) * move.Y * Box[7]) + b2.Y;
+                    z = (Math.Cos(Math.PI / 180 * (angle - 90)) * move.Y * Box[2]) + (Math.Sin(Math.PI / 180 * (angle - 90)) * move.Y * Box[8]) + b2.Z;
                     break;
                 case LineDirection.Yn:
-                    x = (-Math.Cos(0.017453292519943295 * (angle - 90)) * move.Y * Box[3]) + (Math.Sin(0.017453292519943295 * (angle - 90)) * move.Y * Box[6]) + b2.X;
-                    y = (-Math.Cos(0.017453292519943295 * (angle - 90)) * move.Y * Box[4]) + (Math.Sin(0.017453292519943295 * (angle - 90)) * move.Y * Box[7]) + b2.Y;
-                    z = (-Math.Cos(0.017453292519943295 * (angle - 90)) * move.Y * Box[5]) + (Math.Sin(0.017453292519943295 * (angle - 90)) * move.Y * Box[8]) + b2.Z;
+                    x = (-Math.Cos(Math.PI / 180 * (angle - 90)) * move.Y * Box[3]) + (Math.Sin(Math.PI / 180 * (angle - 90)) * move.Y * Box[6]) + b2.X;
+                    y = (-Math.Cos(Math.PI / 180 * (angle - 90)) * move.Y * Box[4]) + (Math.Sin(Math.PI / 180 * (angle - 90)) * move.Y * Box[7]) + b2.Y;
+                    z = (-Math.Cos(Math.PI / 180 * (angle - 90)) * move.Y * Box[5]) + (Math.Sin(Math.PI / 180 * (angle - 90)) * move.Y * Box[8]) + b2.Z;
                     break;
                 default:
-                    x = (-Math.Cos(0.017453292519943295 * (angle - 90)) * move.Y * Box[0]) + (Math.Sin(0.017453292519943295 * (angle - 90)) * move.Y * Box[6]) + b2.X;
-                    y = (-Math.Cos(0.017453292519943295 * (angle - 90)) * move.Y * Box[1]) + (Math.Sin(0.017453292519943295 * (angle - 90)) * move.Y * Box[7]) + b2.Y;
-                    z = (-Math.Cos(0.017453292519943295 * (angle - 90)) * move.Y * Box[2]) + (Math.Sin(0.017453292519943295 * (angle - 90)) * move.Y * Box[8]) + b2.Z;
+                    x = (-Math.Cos(Math.PI / 180 * (angle - 90)) * move.Y * Box[0]) + (Math.Sin(Math.PI / 180 * (angle - 90)) * move.Y * Box[6]) + b2.X;
+                    y = (-Math.Cos(Math.PI / 180 * (angle - 90)) * move.Y * Box[1]) + (Math.Sin(Math.PI / 180 * (angle - 90)) * move.Y * Box[7]) + b2.Y;
+                    z = (-Math.Cos(Math.PI / 180 * (angle - 90)) * move.Y * Box[2]) + (Math.Sin(Math.PI / 180 * (angle - 90)) * move.Y * Box[8]) + b2.Z;
                     break;
             }
             return new Point3d(x, y, z);
@@ -684,38 +684,38 @@ namespace FenvoLin
             {
                 case LineDirection.X:
                 case LineDirection.Xn:
-                    Point3dCollection xx = new Point3dCollection();
-                    xx.Add(new Point3d(-50, 0, -50));
-                    xx.Add(new Point3d(-50, 0, 50));
-                    xx.Add(new Point3d(50, 0, 50));
-                    xx.Add(new Point3d(50, 0, -50));
-                    xx.Add(new Point3d(-50, 0, -50));
-                    xx.Add(new Point3d(0, 0, 0));
-                    xx.Add(new Point3d(0, 1, 0));
-                    point3DCollection = xx;
+                    Point3dCollection xOutbox = new Point3dCollection();
+                    xOutbox.Add(new Point3d(-50, 0, -50));
+                    xOutbox.Add(new Point3d(-50, 0, 50));
+                    xOutbox.Add(new Point3d(50, 0, 50));
+                    xOutbox.Add(new Point3d(50, 0, -50));
+                    xOutbox.Add(new Point3d(-50, 0, -50));
+                    xOutbox.Add(new Point3d(0, 0, 0));
+                    xOutbox.Add(new Point3d(0, 1, 0));
+                    point3DCollection = xOutbox;
                     break;
                 case LineDirection.Y:
                 case LineDirection.Yn:
-                    Point3dCollection xxxyz = new Point3dCollection();
-                    xxxyz.Add(new Point3d(0, -50, -50));
-                    xxxyz.Add(new Point3d(0, -50, 50));
-                    xxxyz.Add(new Point3d(0, 50, 50));
-                    xxxyz.Add(new Point3d(0, 50, -50));
-                    xxxyz.Add(new Point3d(0, -50, -50));
-                    xxxyz.Add(new Point3d(0, 0, 0));
-                    xxxyz.Add(new Point3d(1, 0, 0));
-                    point3DCollection = xxxyz;
+                    Point3dCollection yOutbox = new Point3dCollection();
+                    yOutbox.Add(new Point3d(0, -50, -50));
+                    yOutbox.Add(new Point3d(0, -50, 50));
+                    yOutbox.Add(new Point3d(0, 50, 50));
+                    yOutbox.Add(new Point3d(0, 50, -50));
+                    yOutbox.Add(new Point3d(0, -50, -50));
+                    yOutbox.Add(new Point3d(0, 0, 0));
+                    yOutbox.Add(new Point3d(1, 0, 0));
+                    point3DCollection = yOutbox;
                     break;
                 default:
-                    Point3dCollection xy = new Point3dCollection();
-                    xy.Add(new Point3d(-50, 0, -50));
-                    xy.Add(new Point3d(-50, 0, 50));
-                    xy.Add(new Point3d(50, 0, 50));
-                    xy.Add(new Point3d(50, 0, -50));
-                    xy.Add(new Point3d(-50, 0, -50));
-                    xy.Add(new Point3d(0, 0, 0));
-                    xy.Add(new Point3d(0, 0, 1));
-                    point3DCollection = xy;
+                    Point3dCollection zOutbox = new Point3dCollection();
+                    zOutbox.Add(new Point3d(-50, 0, -50));
+                    zOutbox.Add(new Point3d(-50, 0, 50));
+                    zOutbox.Add(new Point3d(50, 0, 50));
+                    zOutbox.Add(new Point3d(50, 0, -50));
+                    zOutbox.Add(new Point3d(-50, 0, -50));
+                    zOutbox.Add(new Point3d(0, 0, 0));
+                    zOutbox.Add(new Point3d(0, 0, 1));
+                    point3DCollection = zOutbox;
                     break;
             }
             return point3DCollection;
