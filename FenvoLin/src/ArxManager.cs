@@ -136,11 +136,11 @@ namespace FenvoLin
         {
             // Calls ZoomExtents through late binding on the COM application object, so no COM
             // interop reference is needed.
-            object AcadApplaction = Autodesk.AutoCAD.ApplicationServices.Application.AcadApplication;
-            AcadApplaction.GetType().InvokeMember("ZoomExtents",
+            object acadApplication = Autodesk.AutoCAD.ApplicationServices.Application.AcadApplication;
+            acadApplication.GetType().InvokeMember("ZoomExtents",
                                   System.Reflection.BindingFlags.InvokeMethod,
                                   null,
-                                  AcadApplaction,
+                                  acadApplication,
                                   null);
         }
         /// <summary>
@@ -148,11 +148,11 @@ namespace FenvoLin
         /// </summary>
         public void ZoomAll()
         {
-            object AcadApplaction = Autodesk.AutoCAD.ApplicationServices.Application.AcadApplication;
-            AcadApplaction.GetType().InvokeMember("ZoomAll",
+            object acadApplication = Autodesk.AutoCAD.ApplicationServices.Application.AcadApplication;
+            acadApplication.GetType().InvokeMember("ZoomAll",
                                   System.Reflection.BindingFlags.InvokeMethod,
                                   null,
-                                  AcadApplaction,
+                                  acadApplication,
                                   null);
         }
 
@@ -586,18 +586,18 @@ namespace FenvoLin
                 blockName = blockName.Substring(0, blockName.Length - 4);
                 ObjectId blkRecId = ObjectId.Null;
 
-                using (Database acCurDb = new Database(false, true))
+                using (Database sourceDb = new Database(false, true))
                 {
 
                     // Only .dwg and .dxf are read. Any other extension leaves the side database
                     // empty.
                     if (FileName.LastIndexOf(".dwg") > 0)
                     {
-                        acCurDb.ReadDwgFile(FileName, FileShare.Read, true, "");
+                        sourceDb.ReadDwgFile(FileName, FileShare.Read, true, "");
                     }
                     else if (FileName.LastIndexOf(".dxf") > 0)
                     {
-                        acCurDb.DxfIn(FileName, Util.GetUserApplicationDataFolderPath() + @"log.txt");
+                        sourceDb.DxfIn(FileName, Util.GetUserApplicationDataFolderPath() + @"log.txt");
                     }
 
                     Transaction tr = _ThisDocument.TransactionManager.StartTransaction();
@@ -608,7 +608,7 @@ namespace FenvoLin
 
                         // Insert with preserve set true keeps the source database usable after the
                         // insert.
-                        blkRecId = _ThisDatabase.Insert(blockName, acCurDb, true);
+                        blkRecId = _ThisDatabase.Insert(blockName, sourceDb, true);
 
                         bt.UpgradeOpen();
                         BlockTableRecord block = (BlockTableRecord)blkRecId.GetObject(OpenMode.ForRead, false);
@@ -682,10 +682,10 @@ namespace FenvoLin
             Entity resultEnt = null;
             using (_ThisDocument.LockDocument())
             {
-                using (Database currentDb = new Database(false, true))
+                using (Database sourceDb = new Database(false, true))
                 {
-                    currentDb.DxfIn(FileName, Util.GetUserApplicationDataFolderPath() + @"log.txt");
-                    ObjectId newBlock = _ThisDatabase.Insert("xref", currentDb, true);
+                    sourceDb.DxfIn(FileName, Util.GetUserApplicationDataFolderPath() + @"log.txt");
+                    ObjectId newBlock = _ThisDatabase.Insert("xref", sourceDb, true);
                     using (Transaction myT = _ThisDatabase.TransactionManager.StartTransaction())
                     {
                         BlockTableRecord btr = (BlockTableRecord)myT.GetObject(newBlock, OpenMode.ForWrite);
@@ -711,11 +711,11 @@ namespace FenvoLin
 
             using (_ThisDocument.LockDocument())
             {
-                using (Database currentDb = new Database(false, true))
+                using (Database sourceDb = new Database(false, true))
                 {
-                    currentDb.DxfIn(FileName, Util.GetUserApplicationDataFolderPath() + @"log.txt");
+                    sourceDb.DxfIn(FileName, Util.GetUserApplicationDataFolderPath() + @"log.txt");
                     //Insert the block into the current database 
-                    blockId = _ThisDatabase.Insert(Path.GetFileNameWithoutExtension(FileName), currentDb, true);
+                    blockId = _ThisDatabase.Insert(Path.GetFileNameWithoutExtension(FileName), sourceDb, true);
 
                     using (Transaction myT = _ThisDatabase.TransactionManager.StartTransaction())
                     {
@@ -763,16 +763,16 @@ namespace FenvoLin
 
                 ObjectId blkRecId = ObjectId.Null;
 
-                using (Database acCurDb = new Database(false, true))
+                using (Database sourceDb = new Database(false, true))
                 {
 
                     if (sourceDrawing.LastIndexOf(".dwg") > 0)
                     {
-                        acCurDb.ReadDwgFile(sourceDrawing, FileShare.Read, true, "");
+                        sourceDb.ReadDwgFile(sourceDrawing, FileShare.Read, true, "");
                     }
                     else if (sourceDrawing.LastIndexOf(".dxf") > 0)
                     {
-                        acCurDb.DxfIn(sourceDrawing, Util.GetUserApplicationDataFolderPath() + @"log.txt");
+                        sourceDb.DxfIn(sourceDrawing, Util.GetUserApplicationDataFolderPath() + @"log.txt");
                     }
 
                     Transaction tr = _ThisDocument.TransactionManager.StartTransaction();
@@ -781,7 +781,7 @@ namespace FenvoLin
                         BlockTable bt;
                         bt = (BlockTable)tr.GetObject(_ThisDatabase.BlockTableId, OpenMode.ForRead);
 
-                        blkRecId = _ThisDatabase.Insert(blockName, acCurDb, true);
+                        blkRecId = _ThisDatabase.Insert(blockName, sourceDb, true);
 
                         bt.UpgradeOpen();
                         BlockTableRecord block = (BlockTableRecord)blkRecId.GetObject(OpenMode.ForRead);
@@ -867,9 +867,7 @@ namespace FenvoLin
 
                     ObjectId ObjId = blockDef.ObjectId;
                     BlockReference blockReference = new BlockReference(InsertionPoint, ObjId);
-                    Matrix3d mtrix3d = Matrix3d.Identity;
-
-                    blockReference.TransformBy(mtrix3d);
+                    blockReference.TransformBy(Matrix3d.Identity);
                     blockReference.ScaleFactors = new Scale3d(1, 1, 1);
 
                     cs.AppendEntity(blockReference);
@@ -902,9 +900,9 @@ namespace FenvoLin
                 blockName = blockName.Remove(blockName.LastIndexOf(".dwg"));
                 ObjectId blkRecId = ObjectId.Null;
 
-                using (Database acCurDb = new Database(false, true))
+                using (Database sourceDb = new Database(false, true))
                 {
-                    acCurDb.ReadDwgFile(dynamicBlockDWGPath, FileShare.Read, true, "");
+                    sourceDb.ReadDwgFile(dynamicBlockDWGPath, FileShare.Read, true, "");
 
                     Transaction tr = _ThisDocument.TransactionManager.StartTransaction();
                     using (tr)
@@ -1000,7 +998,7 @@ namespace FenvoLin
                         }
                         else
                         {
-                            blkRecId = _ThisDatabase.Insert(blockName, acCurDb, false);
+                            blkRecId = _ThisDatabase.Insert(blockName, sourceDb, false);
 
                             bt.UpgradeOpen();
                             BlockTableRecord block = (BlockTableRecord)blkRecId.GetObject(OpenMode.ForRead);
