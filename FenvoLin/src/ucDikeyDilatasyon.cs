@@ -133,7 +133,7 @@ namespace FenvoLin
                 {
                     // Clamps the entered length to the variation's Min.A..Max.A range and writes
                     // it back, so "A" below always holds the clamped value.
-                    txtA.Text = new SizeCorrection(variation.Min.A, variation.Max.A, (double)txtA.Text.ToInt32()).DoCorrection().ToString();
+                    txtA.Text = new SizeCorrection(variation.Min.A, variation.Max.A, txtA.Text.ToInt32()).DoCorrection().ToString();
 
                     ReturnExtendedProperties.Add(new NamedProperty("STOCKCODE", variation.StockCode));
                     ReturnExtendedProperties.Add(new NamedProperty("ORDERCODE", variation.OrderCode));

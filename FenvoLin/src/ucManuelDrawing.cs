@@ -409,8 +409,8 @@ namespace FenvoLin
 
         private void btnAxises_Click(object sender, EventArgs e)
         {
-            FormAxises frmfrmAxises = new FormAxises(true);
-            DialogResult dr = frmfrmAxises.ShowDialog();
+            FormAxises frmAxises = new FormAxises(true);
+            DialogResult dr = frmAxises.ShowDialog();
             if (dr == DialogResult.OK)
             {
             }
@@ -605,16 +605,16 @@ namespace FenvoLin
 
                     // "GS" also gets the bolt or slot marker from cmbExtension at the current line
                     // end.
-                    MText mextExtension = ArxManager.GetInstance()
+                    MText mtextExtension = ArxManager.GetInstance()
                         .CreateText(SelectedExtendedElementDirectionInfo, new Point3d(-60, 15, 0), 20);
 
-                    ArxManager.GetInstance().RotateObject(mextExtension, new Point3d(0, 1, 0), 90);
+                    ArxManager.GetInstance().RotateObject(mtextExtension, new Point3d(0, 1, 0), 90);
                     ArxManager.GetInstance()
-                        .MoveObject(mextExtension, new Point3d(0, 0, 0), new Point3d(-height, 0, 0));
+                        .MoveObject(mtextExtension, new Point3d(0, 0, 0), new Point3d(-height, 0, 0));
 
-                    ArxManager.GetInstance().RotateObjectByMainBox(mextExtension, ThisProject.LastMainbox);
-                    ArxManager.GetInstance().MoveObject(mextExtension, new Point3d(0, 0, 0), ThisProject.LastPosition);
-                    lastProd.OtherObjects.Add(mextExtension);
+                    ArxManager.GetInstance().RotateObjectByMainBox(mtextExtension, ThisProject.LastMainbox);
+                    ArxManager.GetInstance().MoveObject(mtextExtension, new Point3d(0, 0, 0), ThisProject.LastPosition);
+                    lastProd.OtherObjects.Add(mtextExtension);
                 }
             }
         }
@@ -734,7 +734,7 @@ namespace FenvoLin
 
                         // The feed box is 100 larger than the stream profile on both cross-section
                         // sides and always 500 deep along the line.
-                        Size3D pruductSize = new Size3D((SelectedStream.Height + 100), (SelectedStream.Weight + 100), 500);
+                        Size3D productSize = new Size3D((SelectedStream.Height + 100), (SelectedStream.Weight + 100), 500);
                         var feedtype = extendedProps.GetPropertyByName("FEEDTYPE", "FLAT");
                         // FEEDTYPE defaults to "FLAT" when the property is absent; any other value
                         // takes the non-flat branch below.
@@ -743,7 +743,7 @@ namespace FenvoLin
                             if (!ThisProject.HasFirstItem)
                             {
                                 Solid3d blockObject = new Solid3d();
-                                blockObject.CreateBox(pruductSize.A, pruductSize.B, pruductSize.C);
+                                blockObject.CreateBox(productSize.A, productSize.B, productSize.C);
                                 ArxManager.GetInstance().CreateDBObject(blockObject, true);
                                 ArxManager.GetInstance().RotateObjectByMainBox(blockObject, ThisProject.LastMainbox);
                                 // For the first item the box is centred half its depth behind the
@@ -751,7 +751,7 @@ namespace FenvoLin
                                 ArxManager.GetInstance()
                                     .MoveObject(blockObject, new Point3d(0, 0, 0),
                                         ArxUtil.MovePointOverline(ThisProject.LastMainbox, ThisProject.LastPosition,
-                                            (-(pruductSize.C / 2))));
+                                            (-(productSize.C / 2))));
 
                                 Entity regionObject = ImportRegion(SelectedStream.ProfileFile);
                                 Polyline3d poly = DrawPolyline(drawingResultObject);
@@ -768,7 +768,7 @@ namespace FenvoLin
                                 Solid3d resultObject = Extrude(regionObject, poly);
 
                                 Solid3d blockObject = new Solid3d();
-                                blockObject.CreateBox(pruductSize.A, pruductSize.B, pruductSize.C);
+                                blockObject.CreateBox(productSize.A, productSize.B, productSize.C);
                                 ArxManager.GetInstance().CreateDBObject(blockObject, true);
                                 ArxManager.GetInstance().RotateObjectByMainBox(blockObject, ThisProject.LastMainbox);
                                 // In a later position the box is placed past the straight run of
@@ -777,7 +777,7 @@ namespace FenvoLin
                                 ArxManager.GetInstance()
                                     .MoveObject(blockObject, new Point3d(0, 0, 0),
                                         ArxUtil.MovePointOverline(ThisProject.LastMainbox, ThisProject.LastPosition,
-                                            drawingResultObject.Size.A + (pruductSize.C / 2)));
+                                            drawingResultObject.Size.A + (productSize.C / 2)));
 
                                 resultObject = ArxManager.GetInstance().UnionObjects(blockObject, resultObject);
                                 drawingResultObject.ProductObject = resultObject;
@@ -791,7 +791,7 @@ namespace FenvoLin
                             // A + B + box depth. For example, with A = 300, B = 200 and a box
                             // depth of 500, the path is 1000 long. It runs through the 500-deep
                             // box, with A on one side and B on the other.
-                            DrawingProduct tmpProd=new DrawingProduct() {Type=ProductType.BeslemeElemani,Angle=180,Size = new Size3D(){A= drawingResultObject.Size.A + drawingResultObject.Size.B + pruductSize.C,B=0,C=0}}; 
+                            DrawingProduct tmpProd=new DrawingProduct() {Type=ProductType.BeslemeElemani,Angle=180,Size = new Size3D(){A= drawingResultObject.Size.A + drawingResultObject.Size.B + productSize.C,B=0,C=0}}; 
                             Entity regionObject = ImportRegion(SelectedStream.ProfileFile);
 
                             Polyline3d poly = DrawPolyline(tmpProd);
@@ -802,7 +802,7 @@ namespace FenvoLin
                             Solid3d resultObject = Extrude(regionObject, poly);
 
                             Solid3d blockObject = new Solid3d();
-                            blockObject.CreateBox(pruductSize.A, pruductSize.B, pruductSize.C);
+                            blockObject.CreateBox(productSize.A, productSize.B, productSize.C);
                             ArxManager.GetInstance().CreateDBObject(blockObject, true);
                             ArxManager.GetInstance().RotateObjectByMainBox(blockObject, ThisProject.LastMainbox);
                            
@@ -819,13 +819,13 @@ namespace FenvoLin
                                     .MoveObject(blockObject, new Point3d(0, 0, 0),
                                         ThisProject.LastPosition);
                                 var point1 =  ArxUtil.MovePointOverline(ThisProject.LastMainbox, ThisProject.LastPosition,
-                                    (-(drawingResultObject.Size.A + pruductSize.C / 2)));
+                                    (-(drawingResultObject.Size.A + productSize.C / 2)));
 
                                 ArxManager.GetInstance()
                                     .MoveObject(resultObject, ThisProject.LastPosition, point1);
 
                                 var point2 = ArxUtil.MovePointOverline(ThisProject.LastMainbox, ThisProject.LastPosition,
-                                    (drawingResultObject.Size.B + pruductSize.C / 2));
+                                    (drawingResultObject.Size.B + productSize.C / 2));
 
                                 // Position becomes the far end (B + C/2 ahead), overriding the end
                                 // that DrawPolyline computed from the slid path.
@@ -839,7 +839,7 @@ namespace FenvoLin
                                 ArxManager.GetInstance()
                                     .MoveObject(blockObject, new Point3d(0, 0, 0),
                                         ArxUtil.MovePointOverline(ThisProject.LastMainbox, ThisProject.LastPosition,
-                                            (drawingResultObject.Size.A + (pruductSize.C / 2))));
+                                            (drawingResultObject.Size.A + (productSize.C / 2))));
                             
                             }
 

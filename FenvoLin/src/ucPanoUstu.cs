@@ -145,7 +145,7 @@ namespace FenvoLin
             ProductVariation variation = BindVariation();
             if (variation != null)
             {
-                txtA.Text = new SizeCorrection(variation.Min.A, variation.Max.A, (double)txtA.Text.ToInt32()).DoCorrection().ToString();
+                txtA.Text = new SizeCorrection(variation.Min.A, variation.Max.A, txtA.Text.ToInt32()).DoCorrection().ToString();
 
                 ReturnExtendedProperties.Add(new NamedProperty("A", txtA.Text.ToInt32()));
                 ReturnExtendedProperties.Add(new NamedProperty("BODYROTATION", cmbBodyRotation.Text.ToInt32()));

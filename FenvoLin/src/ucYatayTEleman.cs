@@ -254,8 +254,8 @@ namespace FenvoLin
         /// </summary>
         protected virtual void AddSizes(ProductVariation variation)
         {
-            txtA.Text = new SizeCorrection(variation.Min.A, variation.Max.A, (double)txtA.Text.ToInt32()).DoCorrection().ToString();
-            txtB.Text = new SizeCorrection(variation.Min.B, variation.Max.B, (double)txtB.Text.ToInt32()).DoCorrection().ToString();
+            txtA.Text = new SizeCorrection(variation.Min.A, variation.Max.A, txtA.Text.ToInt32()).DoCorrection().ToString();
+            txtB.Text = new SizeCorrection(variation.Min.B, variation.Max.B, txtB.Text.ToInt32()).DoCorrection().ToString();
 
             ReturnExtendedProperties.Add(new NamedProperty("A", txtA.Text.ToInt32()));
             ReturnExtendedProperties.Add(new NamedProperty("B", txtB.Text.ToInt32()));

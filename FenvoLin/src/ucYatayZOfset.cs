@@ -45,12 +45,12 @@ namespace FenvoLin
 
             if (Products.Count > 0)
             {
-                var product = Products.FirstOrDefault().Variations.FirstOrDefault();
-                if (product != null)
+                var prdVariation = Products.FirstOrDefault().Variations.FirstOrDefault();
+                if (prdVariation != null)
                 {
-                    txtA.Text = product.Default.A.ToString();
-                    txtB.Text = product.Default.B.ToString();
-                    txtC.Text = product.Default.C.ToString();
+                    txtA.Text = prdVariation.Default.A.ToString();
+                    txtB.Text = prdVariation.Default.B.ToString();
+                    txtC.Text = prdVariation.Default.C.ToString();
                     txtAngle.Text = "90";
                 }
                 else
