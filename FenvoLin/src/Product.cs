@@ -38,7 +38,7 @@ namespace FenvoLin
         /// </summary>
         public Product Clone()
         {
-            var cloneProduct = new Product()
+            return new Product()
             {
                 Group = this.Group,
                 Conductive = this.Conductive,
@@ -47,7 +47,6 @@ namespace FenvoLin
                 BodyRotation = this.BodyRotation,
                 Variations = this.CloneVariations(),
             };
-            return cloneProduct;
         }
 
         private List<ProductVariation> CloneVariations()

@@ -12,18 +12,17 @@ namespace FenvoLin.Core
 
         public static string Read(String key)
         {
-            // LocalMachine is used despite the variable name, so values are shared by all users of
-            // the machine.
-            var cuUser = Registry.LocalMachine;
-            using (var mainUserKey = cuUser.OpenSubKey(regKey))
+            // LocalMachine is used, so values are shared by all users of the machine.
+            var localMachine = Registry.LocalMachine;
+            using (var settingsKey = localMachine.OpenSubKey(regKey))
             {
-                if (mainUserKey != null)
+                if (settingsKey != null)
                 {
                     try
                     {
                         // A value that is missing returns null; a value stored with a non-string
                         // type makes the cast throw and also ends in null.
-                        return (string)mainUserKey.GetValue(key);
+                        return (string)settingsKey.GetValue(key);
                     }
                     catch { }
                 }
@@ -39,12 +38,12 @@ namespace FenvoLin.Core
         {
             if (key != null)
             {
-                var cuUser = Registry.LocalMachine;
+                var localMachine = Registry.LocalMachine;
                 // CreateSubKey opens the key or creates it, so the first write also makes the
                 // settings key.
-                using (var mainUserKey = cuUser.CreateSubKey(regKey))
+                using (var settingsKey = localMachine.CreateSubKey(regKey))
                 {
-                    mainUserKey.SetValue(key, data);
+                    settingsKey.SetValue(key, data);
                 }
             }
         }
@@ -57,14 +56,14 @@ namespace FenvoLin.Core
         {
             try
             {
-                var cuUser = Registry.LocalMachine;
-                using (var mainUserKey = cuUser.CreateSubKey(regKey))
+                var localMachine = Registry.LocalMachine;
+                using (var settingsKey = localMachine.CreateSubKey(regKey))
                 {
-                    if (mainUserKey == null)
+                    if (settingsKey == null)
                     {
                         return true;
                     }
-                    mainUserKey.DeleteValue(key);
+                    settingsKey.DeleteValue(key);
                     return true;
                 }
             }

@@ -56,24 +56,24 @@ namespace FenvoLin.Forms
             excelApplication.Worksheets.Add();
             // The sheet added just before becomes the active one, so all output goes to it and not
             // to the workbook's default sheet.
-            dynamic wsPhase = (Worksheet)excelApplication.ActiveSheet;
-            wsPhase.Cells[1, 1] = Util.GetAppResource("exPreparer", "Hazırlayan");
-            wsPhase.Cells[1, 3] = txtPreparer.Text;
-            wsPhase.Cells[2, 1] = Util.GetAppResource("exProjectName", "Proje Adı");
-            wsPhase.Cells[2, 3] = txtProject.Text;
-            wsPhase.Cells[3, 1] = Util.GetAppResource("exCustomer", "Müşteri Adı");
-            wsPhase.Cells[3, 3] = txtCustomer.Text;
-            wsPhase.Cells[4, 1] = Util.GetAppResource("exDate", "Tarih");
-            wsPhase.Cells[4, 3] = txtDate.Text;
+            dynamic worksheet = (Worksheet)excelApplication.ActiveSheet;
+            worksheet.Cells[1, 1] = Util.GetAppResource("exPreparer", "Hazırlayan");
+            worksheet.Cells[1, 3] = txtPreparer.Text;
+            worksheet.Cells[2, 1] = Util.GetAppResource("exProjectName", "Proje Adı");
+            worksheet.Cells[2, 3] = txtProject.Text;
+            worksheet.Cells[3, 1] = Util.GetAppResource("exCustomer", "Müşteri Adı");
+            worksheet.Cells[3, 3] = txtCustomer.Text;
+            worksheet.Cells[4, 1] = Util.GetAppResource("exDate", "Tarih");
+            worksheet.Cells[4, 3] = txtDate.Text;
             for(var i=1; i < 5; i++)
             {
-                Range cells1noAndcell2no = ((Worksheet)wsPhase).Range["A" + i, "B" + i];
-                cells1noAndcell2no.MergeCells = true;
-                cells1noAndcell2no.Font.Color = Color.Blue;
-                cells1noAndcell2no.Font.Bold = true;
-                cells1noAndcell2no.ColumnWidth = 10;
-                Range cells3noAndcell4no = ((Worksheet)wsPhase).Range["C" + i, "I" + i];
-                cells3noAndcell4no.MergeCells = true;
+                Range labelCells = ((Worksheet)worksheet).Range["A" + i, "B" + i];
+                labelCells.MergeCells = true;
+                labelCells.Font.Color = Color.Blue;
+                labelCells.Font.Bold = true;
+                labelCells.ColumnWidth = 10;
+                Range valueCells = ((Worksheet)worksheet).Range["C" + i, "I" + i];
+                valueCells.MergeCells = true;
             }
             // Row 5 is left empty between the info block and the first table. Each project writes
             // a header row, then a layer-name row, then one row per grouped product, and the next
@@ -82,48 +82,48 @@ namespace FenvoLin.Forms
             string mm = Util.GetAppResource("exQty", "mm");
             foreach (var item in projects)
             {
-                dynamic q = wsPhase.Cells[row, 1];
-                q.Value2 = Util.GetAppResource("exProductCode", "Ürün Kodu");
-                q.ColumnWidth = 10;
-                dynamic q1 = wsPhase.Cells[row, 2];
-                q1.Value2 = Util.GetAppResource("exStream", "Akım");
-                q1.ColumnWidth = 10;
-                dynamic q2 = wsPhase.Cells[row, 3];
-                q2.Value2 = Util.GetAppResource("exConductive", "İletken");
-                q2.ColumnWidth = 10;
-                dynamic q3 = wsPhase.Cells[row, 4];
-                q3.Value2 = Util.GetAppResource("exProductName", "Ürün Adı");
-                q3.ColumnWidth = 50;
-                dynamic q4 = wsPhase.Cells[row, 5];
-                q4.Value2 = Util.GetAppResource("exQuantity", "Miktar");
-                q4.ColumnWidth = 10;
-                dynamic q5 = wsPhase.Cells[row, 6];
-                q5.Value2 = Util.GetAppResource("exALimp", "A");
-                q5.ColumnWidth = 10;
-                dynamic q6 = wsPhase.Cells[row, 7];
-                q6.Value2 = Util.GetAppResource("exBLimp", "B");
-                q6.ColumnWidth = 10;
-                dynamic q7 = wsPhase.Cells[row, 8];
-                q7.Value2 = Util.GetAppResource("exCLimp", "C");
-                q7.ColumnWidth = 10;
-                dynamic q8 = wsPhase.Cells[row, 9];
-                q8.Value2 = Util.GetAppResource("exAngle", "Açı");
-                q8.ColumnWidth = 10;
-                q8.HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                dynamic q9 = wsPhase.Cells[row, 10];
-                q9.Value2 = Util.GetAppResource("exWeight", "Ağırlık");
-                q9.ColumnWidth = 11;
-                q9.HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                dynamic productCodeHeader = worksheet.Cells[row, 1];
+                productCodeHeader.Value2 = Util.GetAppResource("exProductCode", "Ürün Kodu");
+                productCodeHeader.ColumnWidth = 10;
+                dynamic streamHeader = worksheet.Cells[row, 2];
+                streamHeader.Value2 = Util.GetAppResource("exStream", "Akım");
+                streamHeader.ColumnWidth = 10;
+                dynamic conductiveHeader = worksheet.Cells[row, 3];
+                conductiveHeader.Value2 = Util.GetAppResource("exConductive", "İletken");
+                conductiveHeader.ColumnWidth = 10;
+                dynamic productNameHeader = worksheet.Cells[row, 4];
+                productNameHeader.Value2 = Util.GetAppResource("exProductName", "Ürün Adı");
+                productNameHeader.ColumnWidth = 50;
+                dynamic quantityHeader = worksheet.Cells[row, 5];
+                quantityHeader.Value2 = Util.GetAppResource("exQuantity", "Miktar");
+                quantityHeader.ColumnWidth = 10;
+                dynamic aHeader = worksheet.Cells[row, 6];
+                aHeader.Value2 = Util.GetAppResource("exALimp", "A");
+                aHeader.ColumnWidth = 10;
+                dynamic bHeader = worksheet.Cells[row, 7];
+                bHeader.Value2 = Util.GetAppResource("exBLimp", "B");
+                bHeader.ColumnWidth = 10;
+                dynamic cHeader = worksheet.Cells[row, 8];
+                cHeader.Value2 = Util.GetAppResource("exCLimp", "C");
+                cHeader.ColumnWidth = 10;
+                dynamic angleHeader = worksheet.Cells[row, 9];
+                angleHeader.Value2 = Util.GetAppResource("exAngle", "Açı");
+                angleHeader.ColumnWidth = 10;
+                angleHeader.HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                dynamic weightHeader = worksheet.Cells[row, 10];
+                weightHeader.Value2 = Util.GetAppResource("exWeight", "Ağırlık");
+                weightHeader.ColumnWidth = 11;
+                weightHeader.HorizontalAlignment = XlHAlign.xlHAlignCenter;
                 // The header spans columns A to J, matching the ten columns filled above.
-                var tt = wsPhase.Range["A" + row, "J" + row];
-                tt.Font.Color = Color.White;
-                tt.Interior.Color = Color.Red;
-                tt.Font.Bold = true;
+                var headerRow = worksheet.Range["A" + row, "J" + row];
+                headerRow.Font.Color = Color.White;
+                headerRow.Interior.Color = Color.Red;
+                headerRow.Font.Bold = true;
                 row++;
-                var tableHeaderr = wsPhase.Range["A" + row, "J" + row];
-                tableHeaderr.MergeCells = true;
-                tableHeaderr.Font.Bold = true;
-                tableHeaderr.Value2 =item.LayerName;
+                var layerRow = worksheet.Range["A" + row, "J" + row];
+                layerRow.MergeCells = true;
+                layerRow.Font.Bold = true;
+                layerRow.Value2 =item.LayerName;
                 row++;
                 var list = new List<DrawingProduct>();
                 foreach (var product in item.Products)
@@ -139,51 +139,51 @@ namespace FenvoLin.Forms
                 foreach (var pro in list.OrderBy(c => c.Type))
                 {
                     int quantity = pro.Quantity + item.Products.Count(r => r != pro && r.Equals(pro));
-                    dynamic q10 = wsPhase.Cells[row, 1];
-                    q10.Value2 = pro.OrderCode;
-                    dynamic q11 = wsPhase.Cells[row, 2];
-                    q11.Value2 = pro.Stream;
-                    dynamic q12 = wsPhase.Cells[row, 3];
-                    q12.Value2 = pro.Conductive;
-                    dynamic q13 = wsPhase.Cells[row, 4];
+                    dynamic orderCodeCell = worksheet.Cells[row, 1];
+                    orderCodeCell.Value2 = pro.OrderCode;
+                    dynamic streamCell = worksheet.Cells[row, 2];
+                    streamCell.Value2 = pro.Stream;
+                    dynamic conductiveCell = worksheet.Cells[row, 3];
+                    conductiveCell.Value2 = pro.Conductive;
+                    dynamic nameCell = worksheet.Cells[row, 4];
                     // Only CikisKutusu products get their Description appended in brackets after
                     // the name.
                     if (pro.Type== ProductType.CikisKutusu)
                     {
-                        q13.Value2 = $"{pro.Name} [{pro.Description}]";
+                        nameCell.Value2 = $"{pro.Name} [{pro.Description}]";
                     }
                     else
                     {
-                        q13.Value2 = pro.Name;
+                        nameCell.Value2 = pro.Name;
                     }
-                    q13.HorizontalAlignment = XlHAlign.xlHAlignLeft;
-                    dynamic q14 = wsPhase.Cells[row, 5];
+                    nameCell.HorizontalAlignment = XlHAlign.xlHAlignLeft;
+                    dynamic quantityCell = worksheet.Cells[row, 5];
                     // This is the group count after merging: the first product's Quantity plus one
                     // for each duplicate.
-                    q14.Value2 = quantity;
-                    q14.HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                    dynamic q15 = wsPhase.Cells[row, 6];
+                    quantityCell.Value2 = quantity;
+                    quantityCell.HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                    dynamic aCell = worksheet.Cells[row, 6];
                     // Zero or negative dimensions give an empty cell. Positive ones are written as
                     // text with the unit suffix, so a length of 1200 becomes "1200 mm". The cell
                     // then holds a string, not a number.
-                    q15.Value2 = pro.Size.A > 0 ? $"{pro.Size.A} {mm}":"";
-                    q15.HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                    dynamic q16 = wsPhase.Cells[row, 7];
-                    q16.Value2 = pro.Size.B > 0 ? $"{pro.Size.B} {mm}" : "";
-                    q16.HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                    dynamic q17 = wsPhase.Cells[row, 8];
-                    q17.Value2 = pro.Size.C > 0 ? $"{pro.Size.C} {mm}" : "";
-                    q17.HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                    dynamic q18 = wsPhase.Cells[row, 9];
+                    aCell.Value2 = pro.Size.A > 0 ? $"{pro.Size.A} {mm}":"";
+                    aCell.HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                    dynamic bCell = worksheet.Cells[row, 7];
+                    bCell.Value2 = pro.Size.B > 0 ? $"{pro.Size.B} {mm}" : "";
+                    bCell.HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                    dynamic cCell = worksheet.Cells[row, 8];
+                    cCell.Value2 = pro.Size.C > 0 ? $"{pro.Size.C} {mm}" : "";
+                    cCell.HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                    dynamic angleCell = worksheet.Cells[row, 9];
                     // An angle of exactly 180 is left blank, and any other value is written as
                     // text.
-                    q18.Value2 = pro.Angle!=180?pro.Angle.ToString():"";
-                    q18.HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                    dynamic q19 = wsPhase.Cells[row, 10];
+                    angleCell.Value2 = pro.Angle!=180?pro.Angle.ToString():"";
+                    angleCell.HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                    dynamic weightCell = worksheet.Cells[row, 10];
                     // The weight column is a line total. For example, a unit weight of 2.5 with a
                     // quantity of 4 writes 10.
-                    q19.Value2 = pro.Weight*quantity;
-                    q19.HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                    weightCell.Value2 = pro.Weight*quantity;
+                    weightCell.HorizontalAlignment = XlHAlign.xlHAlignCenter;
                     row++;
                 }
             }

@@ -73,12 +73,12 @@ namespace FenvoLin.Forms
 
         public void ExportButtonClick()
         {
-            FormExport projectFrom = new FormExport();
+            FormExport exportForm = new FormExport();
             if (_currentUserControl is ucManuelDrawing)
             {
-                projectFrom.projects = ((ucManuelDrawing)_currentUserControl).GetProject();
+                exportForm.projects = ((ucManuelDrawing)_currentUserControl).GetProject();
             }
-            projectFrom.ShowDialog();
+            exportForm.ShowDialog();
         }
 
         private void mmHelp_Click(object sender, EventArgs e)
@@ -100,8 +100,8 @@ namespace FenvoLin.Forms
 
         private void mmAbout_Click(object sender, EventArgs e)
         {
-            FormAbout projectFrom = new FormAbout();
-            projectFrom.ShowDialog();
+            FormAbout aboutForm = new FormAbout();
+            aboutForm.ShowDialog();
         }
         #endregion
 
